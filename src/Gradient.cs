@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+[AddComponentMenu("UI/Effects/Gradient")]
+public class Gradient : BaseMeshEffect
+{
+    [SerializeField]
+    private Color32 topColor = Color.white;
+    [SerializeField]
+    private Color32 bottomColor = Color.black;
+
+    public override void ModifyMesh(VertexHelper vh)
+    {
+        if (!IsActive())
+            return;
+
+        List<UIVertex> list = new List<UIVertex>();
+        vh.GetUIVertexStream(list);
+
+        int count = list.Count;
+        ApplyGradient(list, 0, count);
+
+        vh.Clear();
+        vh.AddUIVertexTriangleStream(list);
+    }
+
+    private void ApplyGradient(List<UIVertex> vertexList, int start, int end)
+    {
+        if (vertexList.Count == 0)
+            return;
+
+        float bottomY, topY;
+        bottomY = vertexList[0].position.y;
+        topY = vertexList[0].position.y;
+        //找出最高的和最低的
+        for (int i = start; i < end; i++)
+        {
+            float y = vertexList[i].position.y;
+            if (y > topY)
+            {
+                topY = y;
+            }
+            else if (y < bottomY)
+            {
+                bottomY = y;
+            }
+        }
+
+        float uiElementHeight = topY - bottomY;
+        for (int i = start; i < end; i++)
+        {
+            UIVertex uiVertex = vertexList[i];
+            uiVertex.color = Color32.Lerp(bottomColor, topColor, (uiVertex.position.y - bottomY) / uiElementHeight);
+            vertexList[i] = uiVertex;
+        }
+    }
+}

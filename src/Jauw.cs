@@ -1,0 +1,11 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class Jauw : Hero
+{
+    public override void ReadyGo(HeroInfo heroInfo)
+    {
+        base.ReadyGo(heroInfo);
+        GameAttribute.curController.AddCoinPlusRate(skillValue / 100f);
+    }
+}
