@@ -116,6 +116,11 @@ public class ButtonEffect : MonoBehaviour
     /// <param name="playSize">大小</param>
     /// <param name="playPos">位置</param>
     /// <param name="playSpeed">速度</param>
+    public void Play(EffectType playType)
+    {
+        Play(playType, size, start_pos, speed, radious);
+    }
+
     public void Play(EffectType playType, Vector2 playSize, Vector3 playPos, float playSpeed, float radius = 50)
     {
         if (effectTrans == null)

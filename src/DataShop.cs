@@ -202,7 +202,7 @@ public class DataShop {
         storeItems.Add("DDXZ.And.V1.Coin2");
         for (int k = 1; k <= 4; k++)
         {
-            DataHero.Hero kh = DataHero.GetHero(k);
+            HeroInfo kh = DataHero.GetHero(k);
             if (!kh.IsOwn) {
                 storeItems.Add("DDXZ.And.V1.Role" + k);
             }

@@ -362,6 +362,11 @@ public class Hero : MonoBehaviour
         hp = Mathf.Min(hp + value, maxHp);
         ViewGame.UpdateHP(hp, maxHp);
     }
+    public void AddMP(int value)
+    {
+        mp = Mathf.Min(mp + value, maxMp);
+    }
+
     public void Revive()
     {
         isDie = false;

@@ -25,7 +25,7 @@ public class RandomPowerUpProp : Unit
                 id = "powerUp_200";
                 break;
             case 1:
-                if (GameAttribute.gameType == GameMode.Classic)
+                if (GameAttribute.gameType == GameAttribute.GameType.CLASSIC)
                     id = "powerUp_201";
                 else
                     id = "powerUp_200";

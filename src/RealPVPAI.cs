@@ -12,7 +12,6 @@ using UnityEngine;
 
 public class RealPVPAI : PVPAI
 {
-    ControllerTest logic;
 
     float login_timeout_timer;
     /// <summary>

@@ -25,7 +25,7 @@ public class ShopItem
 	public Prop[] props;    //获得的道具
 	public bool canRepeat;    //是否能够重复购买
 	public byte buyCount;   //购买次数
-	public ShopItem(int priceType, Type type,string pid, string name,string des,int price,Prop[] props,int iconId,bool canRepeat)
+	public ShopItem(int priceType, Type type,string pid, string name,string des,int price,Prop[] props,int iconId,bool canRepeat = true)
 	{
 		this.priceType = priceType;
 		this.type = type;

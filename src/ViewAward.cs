@@ -50,7 +50,7 @@ public class ViewAward
         Show(title);
 
         icons[0].gameObject.SetActive(true);
-        icons[0].sprite = GameRes.GetIcon(Prop.Kind.COIN);
+        icons[0].sprite = GameRes.GetIcon(0);
         icons[0].transform.localPosition = Vector3.zero;
         icons[0].transform.Find("value").GetComponent<Text>().text = coinValue.ToString();
 

@@ -89,7 +89,7 @@ public class ViewCharacterNew
         // 升级按钮
         Transform upgrade = panel.transform.Find("content/upgrade");
         upgrade.Find("gold/text").GetComponent<Text>().text = "" + player.levCast;
-        upgrade.Find("gold").GetComponent<Image>().sprite = GameRes.GetIcon(player.level % 5 == 4 ? Prop.Kind.DIAMOND : Prop.Kind.COIN);
+        upgrade.Find("gold").GetComponent<Image>().sprite = GameRes.GetIcon(player.level % 5 == 4 ? 1 : 0);
         btn_gold.transform.Find("text").GetComponent<Text>().text = player.level >= 25 ? "已满级" : "升级";
         btn_gold.enabled = player.level >= 25 ? false : true;
         btn_rmb.gameObject.SetActive(player.level < 25);

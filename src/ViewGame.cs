@@ -6,7 +6,6 @@ using DG.Tweening;
 
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using DemoCore.Net;
 
 public class ViewGame {
 
@@ -289,7 +288,7 @@ public class ViewGame {
         for (int i = 0; i < powerUps.Length; i++)
         {
             int id = powerUps[i];
-            PowerUpInfo info = DataPowerUp.GetPowerUp(id);
+            PowerUp info = DataPowerUp.GetPowerUp(id);
             int an = info.num;
             Transform an_bt = left.GetChild(i);
             an_bt.Find("value").GetComponent<Text>().text = an.ToString();

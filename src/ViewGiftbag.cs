@@ -113,7 +113,7 @@ public class ViewGiftbag
     }
 
     //开启魔王礼包
-    public static void OpenRolePack(int id, UnityEngine.Events.UnityAction func)
+    public static void OpenRolePack(int id, UnityEngine.Events.UnityAction func = null)
     {
         OpenGift("DDXZ.And.V1.Role" + id);
         successCallBack += func;

@@ -275,7 +275,7 @@ public class ViewWidget
     }
 
     static Sequence tipSequence;
-    public static void ShowSuccessTip(byte type,int posY)
+    public static void ShowSuccessTip(byte type,int posY = 100)
     {
         if (tipSequence != null)
         {

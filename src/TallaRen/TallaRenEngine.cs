@@ -551,7 +551,7 @@ namespace TallaRen
             TallaRenScore[] scores = new TallaRenScore[num];
             for (int i = 0; i < num; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenScore sco = (TallaRenEngineNativeListener.S_UTallaRenScore)Marshal.PtrToStructure(new IntPtr(score.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenScore))), typeof(TallaRenEngineNativeListener.S_UTallaRenScore));
+                TallaRenEngineNativeListener.S_UTallaRenScore sco = (TallaRenEngineNativeListener.S_UTallaRenScore)Marshal.PtrToStructure(new IntPtr(score.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenScore))), typeof(TallaRenEngineNativeListener.S_UTallaRenScore));
 
                 scores[i] = new TallaRenScore();
                 scores[i].a = sco.a;
@@ -588,7 +588,7 @@ namespace TallaRen
             TallaRenRoomUserState[] rus = new TallaRenRoomUserState[num];
             for (int i = 0; i < num; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
+                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
                 rus[i] = new TallaRenRoomUserState();
                 rus[i].roleID = ru.roleId;
                 rus[i].state = ru.state;
@@ -629,7 +629,7 @@ namespace TallaRen
             TallaRenRoomUserState[] us = new TallaRenRoomUserState[num];
             for (int i = 0; i < num; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
+                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
 
                 us[i] = new TallaRenRoomUserState();
                 us[i].roleID = ru.roleId;
@@ -653,7 +653,7 @@ namespace TallaRen
             TallaRenRoomUserState[] rus = new TallaRenRoomUserState[num];
             for (int i = 0; i < num; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
+                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
                 rus[i] = new TallaRenRoomUserState();
                 rus[i].roleID = ru.roleId;
                 rus[i].state = ru.state;
@@ -676,7 +676,7 @@ namespace TallaRen
             TallaRenRoomUserState[] rus = new TallaRenRoomUserState[num];
             for (int i = 0; i < num; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
+                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
                 rus[i] = new TallaRenRoomUserState();
                 rus[i].roleID = ru.roleId;
                 rus[i].state = ru.state;
@@ -699,7 +699,7 @@ namespace TallaRen
             TallaRenRoomUserState[] us = new TallaRenRoomUserState[num];
             for (int i = 0; i < num; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
+                TallaRenEngineNativeListener.S_UTallaRenUser ru = (TallaRenEngineNativeListener.S_UTallaRenUser)Marshal.PtrToStructure(new IntPtr(uStat.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenUser))), typeof(TallaRenEngineNativeListener.S_UTallaRenUser));
                 us[i] = new TallaRenRoomUserState();
                 us[i].roleID = ru.roleId;
                 us[i].state = ru.state;
@@ -726,7 +726,7 @@ namespace TallaRen
             TallaRenProduct[] ps = new TallaRenProduct[num];
             for (int i = 0; i < num; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenProduct p = (TallaRenEngineNativeListener.S_UTallaRenProduct)Marshal.PtrToStructure(new IntPtr(products.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenProduct))), typeof(TallaRenEngineNativeListener.S_UTallaRenProduct));
+                TallaRenEngineNativeListener.S_UTallaRenProduct p = (TallaRenEngineNativeListener.S_UTallaRenProduct)Marshal.PtrToStructure(new IntPtr(products.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenProduct))), typeof(TallaRenEngineNativeListener.S_UTallaRenProduct));
                 ps[i] = new TallaRenProduct();
                 ps[i].buyTimeEnd = p.buyTimeEnd;
                 ps[i].buyTimeStart = p.buyTimeStart;
@@ -757,7 +757,7 @@ namespace TallaRen
             BattleFields[] mFields = new BattleFields[count];
             for (int i = 0; i < count; i++)
             {
-                TallaRenEngineNativeListener.S_UTallaRenFieldInfo fld = (TallaRenEngineNativeListener.S_UTallaRenFieldInfo)Marshal.PtrToStructure(new IntPtr(ptr.ToInt32() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenFieldInfo))), typeof(TallaRenEngineNativeListener.S_UTallaRenFieldInfo));
+                TallaRenEngineNativeListener.S_UTallaRenFieldInfo fld = (TallaRenEngineNativeListener.S_UTallaRenFieldInfo)Marshal.PtrToStructure(new IntPtr(ptr.ToInt64() + i * Marshal.SizeOf(typeof(TallaRenEngineNativeListener.S_UTallaRenFieldInfo))), typeof(TallaRenEngineNativeListener.S_UTallaRenFieldInfo));
                 mFields[i] = new BattleFields();
                 mFields[i].fieldID = fld.fieldID;
                 mFields[i].onlinePlayUserCount = fld.playNum;

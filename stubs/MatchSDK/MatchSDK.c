@@ -1,0 +1,400 @@
+/*
+ * MatchSDK.c - stand-in for the native match SDK behind [DllImport("MatchSDK")]: a local,
+ * offline fake of the match server used by src/TallaRen/TallaRenEngine.cs. It exports every
+ * function the engine imports and plays one scripted rival, so a versus match can run without
+ * any network.
+ *
+ * Build: gcc -shared -fPIC -O2 -o libMatchSDK.so stubs/MatchSDK/MatchSDK.c
+ *
+ * All callbacks are queued. They go out only from Nativeupdate(), on the caller's thread, in
+ * the order they were queued. One call delivers the events queued before it began. Events the
+ * game queues from inside a callback wait for the next call. Scripted flow:
+ *   NativeGetUserInfo     -> onGetUserInfo(0, player info)
+ *   NativeenterLobby      -> onLogin(0)
+ *   NativeenterRoom       -> onRoomIn(room), onRoomOwner(player),
+ *                            onRoomChange({player,0,0},{rival,0,1})
+ *   NativegameReady       -> onRoomChange({player,0,1},{rival,0,1})
+ *   NativegameStart       -> onGameStart(round), onRecv(rival, rival info packet {"t":0,...})
+ *   NativesendData        -> "t":1 is echoed back as the rival's packet, "t":2 gets {"t":2} back
+ *   NativegameOver        -> onGameOver([player score, rival copy], 2)
+ *   NativeexitLobby/NativeexitRoom/Nativeuninit drop the queue and the match state.
+ * This library is not thread-safe. Call it from one thread only, the game's main thread.
+ * Set MATCHSDK_TRACE to get a short trace on stderr.
+ */
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+
+#define EXPORT __attribute__((visibility("default")))
+
+#define PLAYER_ID_DEFAULT 10001
+#define RIVAL_ID          20002
+#define ROOM_ID_DEFAULT   1
+#define HERO_COUNT        4      /* the match view rolls hero heads 0..3 */
+
+/* Same bits as the TallaRenEngine.STATE_* constants. */
+#define ST_INITED   1
+#define ST_LOGINED  2
+#define ST_IN_ROOM  4
+#define ST_READIED  8
+#define ST_STARTED  16
+
+/* Layouts that match the managed structs (sequential layout, 4-byte ints, x86_64). */
+typedef struct { int len; unsigned char buf[2048]; } MBuf;                 /* S_UTallaRenBuf */
+typedef struct { int userId; MBuf token, nick, avatar, other; } MUserInfo; /* S_UTallaRenUserInfo */
+typedef struct { int useId, roleId, state; } MUser;                        /* S_UTallaRenUser */
+typedef struct {                                                           /* S_UTallaRenScore */
+    int roundID, roomID, userID, status, a, b, c, extend_num;
+    int ext[10];
+} MScore;
+
+/* S_UMatcsVSListener: 26 function pointers in declaration order (cdecl). */
+typedef struct {
+    void (*onGetUserInfo)(int code, void *userinfo);
+    void (*onLogin)(int code);
+    void (*onErr)(int ret);
+    void (*onRecv)(int userid, void *msg);
+    void (*onRecvPush)(int id, void *msg);
+    void (*onRecvReliable)(int userid, void *msg);
+    void (*onGameStart)(int round_id);
+    void (*onGameOver)(void *score, int num);
+    void (*onRoomDelay)(int room_id, void *delay, int num);
+    void (*onRoomIn)(int ret);
+    void (*onRoomChange)(void *ustat, int num);
+    void (*onRoomOwner)(int userid);
+    void (*onRoomNum)(int started, int readied, int normal);
+    void (*onMessage)(void *msg);
+    void (*onLogout)(void);
+    void (*onUserRoomInBack)(int roomid, void *ustat, int num);
+    void (*onCancelReady)(void);
+    void (*onUserGameReady)(void *ustat, int num);
+    void (*onGameReady)(void);
+    void (*onUserCancelReady)(void *ustat, int num);
+    void (*onRoomOutBack)(void);
+    void (*onUserRoomOutBack)(void *ustat, int num);
+    void (*onPayComplete)(int code);
+    void (*onGotMyPacket)(int count, void *products);
+    void (*onOrderStatus)(void *orderID, int status);
+    void (*onGotFieldInfo)(int count, void *info);
+} Listener;
+
+_Static_assert(sizeof(Listener) == 26 * sizeof(void *), "listener is 26 function pointers");
+_Static_assert(sizeof(MBuf) == 2052, "S_UTallaRenBuf is 2052 bytes");
+_Static_assert(sizeof(MUserInfo) == 8212, "S_UTallaRenUserInfo is 8212 bytes");
+_Static_assert(sizeof(MUser) == 12, "S_UTallaRenUser is 12 bytes");
+_Static_assert(sizeof(MScore) == 72, "S_UTallaRenScore is 72 bytes");
+
+enum {
+    EV_USERINFO, EV_LOGIN, EV_ROOMIN, EV_OWNER, EV_ROOMCHANGE, EV_GAMESTART,
+    EV_RECV, EV_GAMEOVER, EV_PAY, EV_MYPACKET, EV_FIELDINFO
+};
+
+typedef struct Event {
+    struct Event *next;
+    int kind;
+    int arg;       /* code / id / count, depending on kind */
+    void *data;    /* heap payload handed out by pointer, freed after delivery */
+} Event;
+
+static Listener g_cb;
+static int g_state;
+static int g_player = PLAYER_ID_DEFAULT;
+static int g_room = ROOM_ID_DEFAULT;
+static int g_round;                 /* keeps counting across re-inits */
+static unsigned g_generation;       /* bumped by every reset, stops a batch in flight */
+static int g_in_update;
+static Event *g_head, *g_tail;
+
+static int tracing(void)
+{
+    static int on = -1;
+    if (on < 0) on = getenv("MATCHSDK_TRACE") != NULL;
+    return on;
+}
+#define TRACE(...) do { if (tracing()) { fprintf(stderr, "[MatchSDK] " __VA_ARGS__); \
+                                         fputc('\n', stderr); } } while (0)
+
+static void free_events(Event *e)
+{
+    while (e) {
+        Event *next = e->next;
+        free(e->data);
+        free(e);
+        e = next;
+    }
+}
+
+static void reset_all(int keep_login)
+{
+    free_events(g_head);
+    g_head = g_tail = NULL;
+    g_generation++;
+    g_state &= keep_login ? (ST_INITED | ST_LOGINED) : ST_INITED;
+}
+
+/* Queue one event and take ownership of data. Calls made before NativeInit are dropped. */
+static void push(int kind, int arg, void *data)
+{
+    Event *e;
+    if (!(g_state & ST_INITED) || !(e = calloc(1, sizeof *e))) {
+        free(data);
+        return;
+    }
+    e->kind = kind;
+    e->arg = arg;
+    e->data = data;
+    if (g_tail) g_tail->next = e; else g_head = e;
+    g_tail = e;
+}
+
+static void set_buf(MBuf *b, const void *src, int len)
+{
+    if (len < 0) len = 0;
+    if (len > (int)sizeof b->buf) len = (int)sizeof b->buf;
+    if (len > 0) memcpy(b->buf, src, (size_t)len);
+    b->len = len;
+}
+
+static void set_str(MBuf *b, const char *s) { set_buf(b, s, (int)strlen(s)); }
+
+static void push_recv(int from, const void *bytes, int len)
+{
+    MBuf *b = calloc(1, sizeof *b);
+    if (!b) return;
+    set_buf(b, bytes, len);
+    push(EV_RECV, from, b);
+}
+
+static void push_room_change(int player_state)
+{
+    MUser *u = calloc(2, sizeof *u);
+    if (!u) return;
+    u[0].useId = g_player; u[0].roleId = 0; u[0].state = player_state;
+    u[1].useId = RIVAL_ID; u[1].roleId = 0; u[1].state = 1;
+    push(EV_ROOMCHANGE, 2, u);
+}
+
+/* Reads the integer "t" key at the top level of a small JSON object, or -1. String contents
+   are skipped, so a "t" inside a value such as a name cannot match. */
+static int packet_type(const unsigned char *p, int len)
+{
+    int i = 0, depth = 0;
+    while (i < len) {
+        unsigned char ch = p[i];
+        if (ch == '{' || ch == '[') { depth++; i++; continue; }
+        if (ch == '}' || ch == ']') { depth--; i++; continue; }
+        if (ch != '"') { i++; continue; }
+        int start = ++i;
+        while (i < len && p[i] != '"') i += (p[i] == '\\') ? 2 : 1;
+        int is_t = depth == 1 && i - start == 1 && p[start] == 't';
+        i++;
+        if (!is_t) continue;
+        while (i < len && (p[i] == ' ' || p[i] == '\t' || p[i] == '\r' || p[i] == '\n')) i++;
+        if (i >= len || p[i] != ':') continue;   /* it was a value, not a key */
+        i++;
+        while (i < len && (p[i] == ' ' || p[i] == '\t' || p[i] == '"')) i++;
+        if (i >= len || p[i] < '0' || p[i] > '9') return -1;
+        int v = 0;
+        while (i < len && p[i] >= '0' && p[i] <= '9' && v < 100000) v = v * 10 + (p[i++] - '0');
+        return v;
+    }
+    return -1;
+}
+
+static void deliver(Event *e)
+{
+    const Listener *c = &g_cb;
+    TRACE("deliver kind=%d arg=%d", e->kind, e->arg);
+    switch (e->kind) {
+    case EV_USERINFO:   if (c->onGetUserInfo) c->onGetUserInfo(e->arg, e->data); break;
+    case EV_LOGIN:      if (c->onLogin) c->onLogin(e->arg); break;
+    case EV_ROOMIN:     if (c->onRoomIn) c->onRoomIn(e->arg); break;
+    case EV_OWNER:      if (c->onRoomOwner) c->onRoomOwner(e->arg); break;
+    case EV_ROOMCHANGE: if (c->onRoomChange) c->onRoomChange(e->data, e->arg); break;
+    case EV_GAMESTART:  if (c->onGameStart) c->onGameStart(e->arg); break;
+    case EV_RECV:       if (c->onRecv) c->onRecv(e->arg, e->data); break;
+    case EV_GAMEOVER:   if (c->onGameOver) c->onGameOver(e->data, e->arg); break;
+    case EV_PAY:        if (c->onPayComplete) c->onPayComplete(e->arg); break;
+    case EV_MYPACKET:   if (c->onGotMyPacket) c->onGotMyPacket(e->arg, e->data); break;
+    case EV_FIELDINFO:  if (c->onGotFieldInfo) c->onGotFieldInfo(e->arg, e->data); break;
+    }
+}
+
+/* ---- exported API ---- */
+
+EXPORT int NativeInit(const Listener *listener, int mode)
+{
+    if (!listener) return 0;
+    g_state = ST_INITED;
+    reset_all(0);
+    g_cb = *listener;
+    g_player = PLAYER_ID_DEFAULT;
+    g_room = ROOM_ID_DEFAULT;
+    TRACE("init mode=%d", mode);
+    return 1;
+}
+
+EXPORT void Nativeuninit(int state)
+{
+    TRACE("uninit state=%d", state);
+    reset_all(0);
+    g_state = 0;
+    memset(&g_cb, 0, sizeof g_cb);
+}
+
+EXPORT void Nativeupdate(void)
+{
+    if (g_in_update) return;
+    /* Detach the current batch. Anything queued from a callback starts a new queue. */
+    Event *e = g_head;
+    unsigned gen = g_generation;
+    g_head = g_tail = NULL;
+    g_in_update = 1;
+    while (e) {
+        Event *next = e->next;
+        deliver(e);
+        free(e->data);
+        free(e);
+        e = next;
+        if (gen != g_generation) {   /* exit/uninit/re-init inside a callback: drop the rest */
+            free_events(e);
+            break;
+        }
+    }
+    g_in_update = 0;
+}
+
+EXPORT int NativeisInThisState(int state)
+{
+    return (g_state & state) == state;
+}
+
+EXPORT void NativeGetUserInfo(int type)
+{
+    MUserInfo *u = calloc(1, sizeof *u);
+    if (!u) return;
+    TRACE("getUserInfo type=%d", type);
+    u->userId = g_player;
+    set_str(&u->token, "local-token");
+    set_str(&u->nick, "Player");
+    set_str(&u->avatar, "avatar0");   /* both must be non-empty: TrimRight reads them */
+    set_str(&u->other, "0");
+    push(EV_USERINFO, 0, u);
+}
+
+EXPORT void NativeenterLobby(int developID, int userID, int gameID, int gameVersion)
+{
+    TRACE("enterLobby dev=%d user=%d game=%d ver=%d", developID, userID, gameID, gameVersion);
+    if (!(g_state & ST_INITED)) return;
+    g_player = userID > 0 ? userID : PLAYER_ID_DEFAULT;
+    g_state |= ST_LOGINED;
+    push(EV_LOGIN, 0, NULL);
+}
+
+EXPORT void Nativelogin(const void *token, int token_length)
+{
+    (void)token;
+    TRACE("login len=%d", token_length);
+    if (!(g_state & ST_INITED)) return;
+    g_state |= ST_LOGINED;
+    push(EV_LOGIN, 0, NULL);
+}
+
+EXPORT void NativeexitLobby(void)
+{
+    TRACE("exitLobby");
+    reset_all(0);
+}
+
+EXPORT void NativeenterRoom(int roomID)
+{
+    TRACE("enterRoom %d", roomID);
+    if (!(g_state & ST_INITED)) return;
+    g_room = roomID > 0 ? roomID : ROOM_ID_DEFAULT;
+    g_state = (g_state | ST_IN_ROOM) & ~(ST_READIED | ST_STARTED);
+    push(EV_ROOMIN, g_room, NULL);
+    push(EV_OWNER, g_player, NULL);   /* the player is the room master */
+    push_room_change(0);              /* player not ready, rival already ready */
+}
+
+EXPORT void NativechangeRoom(void) { TRACE("changeRoom (ignored)"); }
+
+EXPORT void NativeexitRoom(int roomID)
+{
+    TRACE("exitRoom %d", roomID);
+    reset_all(1);
+}
+
+EXPORT void NativegameReady(void)
+{
+    TRACE("gameReady");
+    if (!(g_state & ST_IN_ROOM)) return;
+    g_state |= ST_READIED;
+    push_room_change(1);
+}
+
+EXPORT void NativegameCancel(void) { TRACE("gameCancel (ignored)"); }
+
+EXPORT void NativegameStart(void)
+{
+    char json[256];
+    static const char *names[HERO_COUNT] = { "Swift Fox", "Iron Owl", "Red Comet", "Night Hawk" };
+    if (!(g_state & ST_IN_ROOM) || (g_state & ST_STARTED)) {
+        TRACE("gameStart ignored (state=%d)", g_state);
+        return;
+    }
+    g_state |= ST_STARTED;
+    g_round++;
+    int pick = (g_round - 1) % HERO_COUNT;
+    TRACE("gameStart round=%d", g_round);
+    push(EV_GAMESTART, g_round, NULL);
+    int n = snprintf(json, sizeof json,
+                     "{\"t\":0,\"userID\":\"%d\",\"userName\":\"%s\",\"avatar\":\"avatar%d\",\"heroID\":\"%d\"}",
+                     RIVAL_ID, names[pick], pick, pick);
+    push_recv(RIVAL_ID, json, n);
+}
+
+static void on_send(const unsigned char *data, int len)
+{
+    static const char over[] = "{\"t\":2}";
+    if (!data || len <= 0 || !(g_state & ST_IN_ROOM)) return;
+    int t = packet_type(data, len);
+    TRACE("send t=%d len=%d", t, len);
+    if (t == 1) push_recv(RIVAL_ID, data, len);                    /* rival mirrors the score */
+    else if (t == 2) push_recv(RIVAL_ID, over, (int)sizeof over - 1); /* rival ends too */
+}
+
+EXPORT void NativesendData(const MUser *to, const unsigned char *data, int len)
+{
+    (void)to;
+    on_send(data, len);
+}
+
+EXPORT void NativesendReliableData(const MUser *to, const unsigned char *data, int len)
+{
+    (void)to;
+    on_send(data, len);
+}
+
+EXPORT void NativegameOver(const MScore *score)
+{
+    MScore *s;
+    if (!score || !(g_state & ST_INITED) || !(s = calloc(2, sizeof *s))) return;
+    TRACE("gameOver user=%d a=%d b=%d c=%d", score->userID, score->a, score->b, score->c);
+    s[0] = *score;
+    s[1] = *score;
+    s[1].userID = RIVAL_ID;
+    g_state &= ~(ST_READIED | ST_STARTED);
+    push(EV_GAMEOVER, 2, s);
+}
+
+/* Shop and field queries are not used by the game; they get empty or failing replies. */
+EXPORT void Nativepay(const void *chargeOrder) { (void)chargeOrder; push(EV_PAY, 1, NULL); }
+EXPORT void NativecheckOrderStatus(const unsigned char *data, int len) { (void)data; (void)len; }
+EXPORT void NativegetMyPackage(int gameID) { (void)gameID; push(EV_MYPACKET, 0, NULL); }
+EXPORT void NativegetFieldInfo(int fieldID) { (void)fieldID; push(EV_FIELDINFO, 0, NULL); }
+
+EXPORT int sendJson(const unsigned char *data, int size) { (void)data; (void)size; return 0; }
+
+/* No server pushes JSON packets here, so the handler is never called. */
+EXPORT int tryRecvJsonPacket(int (*handler)(void *packet)) { (void)handler; return 0; }

@@ -1,0 +1,78 @@
+// Test helper: plays the game as a player does, through the start program (run/) fed a script of
+// typed commands, in its own save folder, optionally with the web server stand-in behind http_proxy.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+
+static class GameProcess
+{
+    public static string Root
+    {
+        get
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "Server", "server.py"))) dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+    }
+
+    public static string NewSave()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>Runs the script (one command a line) and returns everything the game printed.</summary>
+    public static string Play(string script, string save = null, string proxy = null)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Run.dll"))
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            StandardOutputEncoding = System.Text.Encoding.UTF8,
+        };
+        psi.Environment["UNITY_SAVE_DIR"] = save ?? NewSave();
+        psi.Environment["http_proxy"] = proxy ?? "http://127.0.0.1:9";
+        using Process p = Process.Start(psi);
+        string err = null;
+        Thread errReader = new Thread(() => err = p.StandardError.ReadToEnd());
+        errReader.Start();
+        p.StandardInput.Write(script.Replace("\r", "") + "\nquit\n");
+        p.StandardInput.Close();
+        string output = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        errReader.Join();
+        return output + err;
+    }
+}
+
+/// <summary>The web server stand-in on a free port, with its own state file.</summary>
+public sealed class ServerFixture : IDisposable
+{
+    readonly Process server;
+    public string Proxy { get; }
+
+    public ServerFixture()
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("python3", "-u " + Path.Combine(GameProcess.Root, "stubs", "Server", "server.py")
+            + " --port 0 --state " + Path.Combine(GameProcess.NewSave(), "used_codes.txt"))
+        {
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        server = Process.Start(psi);
+        server.ErrorDataReceived += (s, e) => { };
+        server.BeginErrorReadLine();
+        string line = server.StandardOutput.ReadLine();
+        Proxy = "http://" + line.Substring(line.IndexOf("127.0.0.1"));
+    }
+
+    public void Dispose()
+    {
+        server.Kill();
+        server.WaitForExit();
+    }
+}
