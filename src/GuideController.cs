@@ -1,7 +1,8 @@
 /*
  * Runs the tutorial level (level 0), started by the guide from ViewReady. It is built and scored
- * like a pass level. At each lesson point the hero stops and ViewGuide shows the move to make: a
- * swipe left or right, a jump, a roll, a tap to shoot; the run goes on once the hero has made it.
+ * like a pass level. At each lesson point, before the obstacle it teaches, the hero stops and
+ * ViewGuide shows the move to make: a swipe left or right, a jump, a roll, a tap to shoot; the run
+ * goes on once the hero has made it.
  * The tutorial cannot be lost: a hero that runs out of health stands up again. Passing the end of
  * the level is a victory with the level's coins.
  */
@@ -22,7 +23,7 @@ public class GuideController : GameController
     /// Where each lesson stops the hero, the guide key that ViewGuide.LevelGuide shows, and its
     /// message.
     /// </summary>
-    int[] lessonPosZ = new int[] { 40, 70, 100, 130, 160 };
+    int[] lessonPosZ = new int[] { 45, 85, 110, 140, 175 };
     int[] lessonKey = new int[] { 1, 2, 3, 4, 8 };
     string[] lessonMsg = new string[] { "向左滑动，换到左边的跑道", "向右滑动，回到中间的跑道", "向上滑动，跳过障碍", "向下滑动，从障碍下滚过", "点击屏幕，发射大招" };
 
@@ -126,7 +127,7 @@ public class GuideController : GameController
         {
             case 1: return controller.CurLane < lessonLane;
             case 2: return controller.CurLane > lessonLane;
-            case 3: return !controller.isGrounded;
+            case 3: return controller.isFly;
             case 4: return controller.isRoll;
             default: return Input.GetMouseButtonUp(0);
         }
