@@ -333,7 +333,8 @@ namespace UnityEngine
                 .Where(o => o != null).Cast<T>().ToArray();
         }
 
-        /// <summary>A blank placeholder prefab with what Prefabs.txt lists for it and its children.</summary>
+        /// <summary>A blank placeholder prefab with what Prefabs.txt lists for it and its children
+    /// (layer, position, box, controller, scripts; "off" for an object that starts hidden).</summary>
         static GameObject BuildPrefab(string path, string name)
         {
             if (prefabLines == null)
@@ -373,6 +374,7 @@ namespace UnityEngine
                 switch (k)
                 {
                     case "layer": go.layer = int.Parse(v); break;
+                    case "off": go.activeFlag = false; break;
                     case "pos": go.transform.localPosition = Vec(v); break;
                     case "center": break;
                     case "trigger":
