@@ -17,17 +17,38 @@ static class GameProcess
         }
     }
 
-    public static string NewSave()
+    /// <summary>A fresh save folder, optionally as a returning player's: "key=value" saved values.</summary>
+    public static string NewSave(params string[] prefs)
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
+        if (prefs.Length > 0)
+        {
+            var strings = new System.Collections.Generic.Dictionary<string, string>();
+            foreach (string kv in prefs) strings[kv.Substring(0, kv.IndexOf('='))] = kv.Substring(kv.IndexOf('=') + 1);
+            File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), System.Text.Json.JsonSerializer.Serialize(new { strings, ints = new { }, floats = new { } }));
+        }
         return dir;
     }
 
-    /// <summary>Runs the script (one command a line) and returns everything the game printed.</summary>
-    public static string Play(string script, string save = null, string proxy = null)
+    /// <summary>A saved value as the game stored it, or null.</summary>
+    public static string Saved(string save, string key)
     {
-        ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Run.dll"))
+        using var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(save, "PlayerPrefs.json")));
+        return doc.RootElement.GetProperty("strings").TryGetProperty(key, out var v) ? v.GetString() : null;
+    }
+
+    /// <summary>A returning player past the guides, signed in today, at a map progress.</summary>
+    public static string Veteran(int targetLevID, params string[] more)
+    {
+        string[] prefs = { "localDataGuide=111111", "signedToday=1", "nickName=tester01", "targetLevID=" + targetLevID };
+        return NewSave(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(prefs, more)));
+    }
+
+    /// <summary>Runs the script (one command a line) and returns everything the game printed.</summary>
+    public static string Play(string script, string save = null, string proxy = null, string programDir = null)
+    {
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(programDir ?? AppContext.BaseDirectory, "Run.dll"))
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,

@@ -4,8 +4,8 @@
 # service (getItemRank.do, getUserBattleInfo.do) on open.tallaren.com. The game reaches it as an
 # HTTP proxy (http_proxy=http://127.0.0.1:PORT), so request lines carry absolute URLs.
 #
-# Usage: python3 stubs/Server/server.py [--port N] [--state FILE]
-# Data files next to this script are read on every request: switches.json, giftcodes.json,
+# Usage: python3 stubs/Server/server.py [--port N] [--state FILE] [--switches FILE]
+# Data files next to this script are read on every request: switches.json (or --switches), giftcodes.json,
 # rank.json. Used gift codes are kept one per line in the state file (default
 # save/used_codes.txt relative to the current directory).
 import argparse
@@ -22,6 +22,7 @@ GAME_HOSTS = ("gameservice.example", "charge.example")
 RANK_HOST = "open.tallaren.com"
 
 STATE_FILE = "save/used_codes.txt"
+SWITCHES_FILE = os.path.join(HERE, "switches.json")
 STATE_LOCK = threading.Lock()
 
 
@@ -65,7 +66,7 @@ def heartbeat(form, query):
 
 
 def batch_param_value(form, query):
-    kvs = {str(k): str(v) for k, v in load_json("switches.json").items()}
+    kvs = {str(k): str(v) for k, v in load_json(SWITCHES_FILE).items()}
     return 200, {"result": "0", "paramKVs": kvs}
 
 
@@ -178,12 +179,14 @@ class Handler(BaseHTTPRequestHandler):
 
 
 def main():
-    global STATE_FILE
+    global STATE_FILE, SWITCHES_FILE
     ap = argparse.ArgumentParser(description="Stand-in for the game's web servers.")
     ap.add_argument("--port", type=int, default=8765)
     ap.add_argument("--state", default="save/used_codes.txt", help="file of used gift codes")
+    ap.add_argument("--switches", default=SWITCHES_FILE, help="settings file of the remote switches")
     args = ap.parse_args()
     STATE_FILE = args.state
+    SWITCHES_FILE = os.path.abspath(args.switches)
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
     server.daemon_threads = True
     print("listening on 127.0.0.1:%d" % server.server_address[1], flush=True)

@@ -1,0 +1,165 @@
+// Runs in every mode, played through run/ as a player would (jobs 15, 16, 18).
+using System.IO;
+using Xunit;
+
+public class RunTests
+{
+    const string Home = "wait 5\n";
+    const string Map = "click ViewHome/bottom/btn_enter_pass\nwait 2\n";
+
+    static string Start(string point)
+    {
+        return "click ViewMap/scroll/viewPort/" + point + "\nwait 1\nclick ViewReady/right/btn_start\nwait 3\nclick ViewLevelTask/bg\n";
+    }
+
+    [Fact]
+    public void PassLevelIsWonWithStarsAndRewardsAndOpensTheNextLevel()
+    {
+        string save = GameProcess.Veteran(1);
+        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_1") + "wait 30\ntree ViewResult\nwait 3\ntree ViewAward", save);
+        Assert.Contains("闯关成功", output);
+        Assert.Contains("过关奖励", output);
+        Assert.Equal("2", GameProcess.Saved(save, "targetLevID"));
+        Assert.Equal("2", GameProcess.Saved(save, "localDataLev").Split('&')[1]);
+        Assert.True(int.Parse(GameProcess.Saved(save, "coin")) > 1000);
+    }
+
+    [Fact]
+    public void BossLevelEndsInVictoryWhenTheBossDies()
+    {
+        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_3") + "wait 45\ntree ViewResult/content/score", GameProcess.Veteran(20));
+        Assert.Contains("levelID:3", output);
+        string score = output.Substring(output.IndexOf("score \"") + 7);
+        Assert.True(int.Parse(score.Substring(0, score.IndexOf('"'))) > 3000 * 1.15 * 3);
+    }
+
+    [Fact]
+    public void RushLevelCountsSmashedMonstersForStars()
+    {
+        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_5")
+            + "wait 5\ntap\nwait 5\ntap\nwait 25\ntree ViewResult/content/content_win", GameProcess.Veteran(20));
+        Assert.Contains("pause:1", output);
+        Assert.Contains("撞击6个", output);
+        Assert.Contains("levelID:5", output);
+    }
+
+    [Fact]
+    public void HardLevelCostsThreeStaminaAndOffersARevive()
+    {
+        string save = GameProcess.Veteran(20);
+        string output = GameProcess.Play(Home + Map + "click ViewMap/right/btn_mode\nwait 1\n" + Start("contentHard/point/point_1")
+            + "wait 0.5\nclick ViewTeamRelay/content/btn_start\nwait 40\ntree ViewGiftbag", save);
+        Assert.Contains("jlevel1", output);
+        Assert.Contains("好可惜!还差", output);
+        Assert.Equal("27", GameProcess.Saved(save, "phy"));
+    }
+
+    [Fact]
+    public void ClassicRunRelaysHeroesPaysSectionRewardsAndKeepsTheBestScore()
+    {
+        string hero = "[1,25,10,10,10]";
+        string save = GameProcess.Veteran(10, "HeroData={\"0\":" + hero + ",\"1\":" + hero + ",\"2\":" + hero + "}");
+        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_classic\nwait 1\nclick ViewReady/right/btn_start\nwait 3\n"
+            + "click ViewTeamRelay/content/btn_start\nwait 240\ntree ViewGiftbag\nclick ViewGiftbag/content/btn_close\nwait 2\ntree ViewResultClassic", save);
+        Assert.Contains("HeroRelay:2", output);
+        Assert.Contains("是否复活", output);
+        Assert.DoesNotContain("value_diamond \"0\"", output);
+        Assert.True(int.Parse(GameProcess.Saved(save, "historySection")) >= 1);
+        Assert.Equal(GameProcess.Saved(save, "historyScore"), GameProcess.Saved(save, "totalScore"));
+    }
+
+    [Fact]
+    public void TutorialLevelTeachesEachMoveAndIsWon()
+    {
+        string output = GameProcess.Play("wait 5\nclick ViewGuide/bg\nwait 1\nclick ViewGuide/btn_root/btn_option\nwait 1\nclick ViewSetting/btn_close\n"
+            + "wait 1\nclick ViewGuide/bg\nwait 1\nclick ViewGuide/bg\nwait 1\nclick ViewGuide/btn_root/btn_enter_pass\nwait 2\n"
+            + "click ViewGuide/btn_root/btn_start\nwait 8\ntree ViewGuide/msg\nswipe left\nwait 5\ntree ViewGuide/msg\nswipe right\nwait 5\n"
+            + "tree ViewGuide/msg\nswipe up\nwait 5\ntree ViewGuide/msg\nswipe down\nwait 5\ntree ViewGuide/msg\ntap\nwait 10\ntree ViewResult/title");
+        int at = 0;
+        foreach (string lesson in new[] { "向左滑动", "向右滑动", "向上滑动", "向下滑动", "点击屏幕" })
+        {
+            at = output.IndexOf(lesson, at);
+            Assert.True(at > 0, lesson);
+        }
+        Assert.Contains("title_win", output);
+    }
+
+    [Fact]
+    public void PauseContinueRestartAndQuitARun()
+    {
+        string save = GameProcess.Veteran(8);
+        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_2")
+            + "wait 3\nclick ViewGame/top_left/btn_pause\ntree ViewGame/top_right/score\nwait 2\ntree ViewGame/top_right/score\n"
+            + "click ViewGame/dialogs/pause_dialog/btn_continue\nwait 2\nclick ViewGame/top_left/btn_pause\n"
+            + "click ViewGame/dialogs/pause_dialog/btn_restart\nwait 1\ntree ViewGame/top_right/score\n"
+            + "click ViewGame/top_left/btn_pause\nclick ViewGame/dialogs/pause_dialog/btn_quit\nwait 1\ntree ViewHome/bottom", save);
+        string[] scores = System.Text.RegularExpressions.Regex.Split(output, "> tree ViewGame/top_right/score");
+        Assert.Equal(scores[1].Substring(0, scores[1].IndexOf(">")), scores[2].Substring(0, scores[2].IndexOf(">")));
+        Assert.Contains("value \"0\"", scores[3]);
+        Assert.Contains("btn_enter_pass", output);
+        Assert.Equal("28", GameProcess.Saved(save, "phy"));
+    }
+
+    [Fact]
+    public void PowerUpsComeFromTheHudAndFromPickups()
+    {
+        string save = GameProcess.Veteran(8, "localDataPowerUp={\"300\":\"0&2\",\"203\":\"0&1\"}");
+        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_2")
+            + "wait 3\nclick ViewGame/left/powerUp_300\nclick ViewGame/left/powerUp_203\ntree ViewGame/buttom/powerupParent\ntree ViewGame/left\nwait 30", save);
+        Assert.Contains("use blood_vial", output);
+        Assert.Contains("[sprite 1203]", output);
+        Assert.Contains("powerUp_300\n    value \"1\"", output);
+        Assert.Contains("0&0", GameProcess.Saved(save, "localDataPowerUp"));
+    }
+
+    [Fact]
+    public void MapGiftBoxAndDiamondUnlockAndReadyChoices()
+    {
+        string save = GameProcess.Veteran(4, "coin=5000");
+        string output = GameProcess.Play(Home + Map + "click ViewMap/scroll/viewPort/contentNormal/point/point_4\nwait 1\n"
+            + "click ViewGiftbag/content/GiftbagList/DDXZ.And.V1.PropFree/btn_buy\nwait 1\ntree ViewAward\nclick ViewAward/content/btn_get\n"
+            + "click ViewMap/scroll/viewPort/contentNormal/point/point_2\nwait 1\nclick ViewReady/right/btn_right\ntree ViewReady/top/hero_title\n"
+            + "wait 1\nclick ViewReady/left/btn_left\nclick ViewReady/top/btn_random\nclick ViewReady/top/btn_rush\ntree ViewReady", save);
+        Assert.Contains("购买成功DDXZ.And.V1.PropFree", output);
+        Assert.Equal("5", GameProcess.Saved(save, "targetLevID"));
+        Assert.Contains("price \"15元\"", output);
+        Assert.Contains("增加", output);
+        Assert.Contains("btn_rush\n      num \"1\"", output);
+
+        save = GameProcess.Veteran(8, "levlocked=1", "diamond=30");
+        output = GameProcess.Play(Home + Map + "click ViewMap/scroll/viewPort/contentNormal/point/point_8\ntree ViewMsg\nclick ViewMsg/content/btn_confirm\nwait 1", save);
+        Assert.Contains("20钻石立即解锁", output);
+        Assert.Equal("0", GameProcess.Saved(save, "levlocked"));
+        Assert.Equal("10", GameProcess.Saved(save, "diamond"));
+    }
+
+    [Fact]
+    public void PvpAgainstTheMatchSdkRivalEndsWithTheResult()
+    {
+        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 60\ntree ViewPVPResult/content/name",
+            GameProcess.Veteran(20));
+        Assert.Contains("onGameStart", output);
+        Assert.Contains("label_p2 \"Swift Fox\"", output);
+        Assert.Contains("Recv gameover from Rival", output);
+    }
+
+    [Fact]
+    public void PvpFallsBackToTheAiWithoutTheMatchSdk()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-nosdk-" + System.Guid.NewGuid().ToString("N"));
+        CopyTree(System.AppContext.BaseDirectory, dir);
+        File.Delete(Path.Combine(dir, "libMatchSDK.so"));
+        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 80\ntree ViewPVPResult/content",
+            GameProcess.Veteran(20), null, dir);
+        Assert.DoesNotContain("onGameStart", output);
+        Assert.Contains("ai ends up", output);
+        Assert.Contains("label_p2", output);
+    }
+
+    static void CopyTree(string from, string to)
+    {
+        foreach (string d in Directory.GetDirectories(from, "*", SearchOption.AllDirectories)) Directory.CreateDirectory(Path.Combine(to, Path.GetRelativePath(from, d)));
+        Directory.CreateDirectory(to);
+        foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories)) File.Copy(f, Path.Combine(to, Path.GetRelativePath(from, f)));
+    }
+}
