@@ -1,8 +1,8 @@
 /*
- * Boots the game's data when Main wakes, before the loading view: the level tables, the tutorial,
- * power-ups and the May Day tasks come before anything that grants props, heroes before the shop
- * that lists the hero packs, the classic records before the ranking built from them, then the
- * daily tasks and the sign-in. GameRes and Player finish the boot during the loading bar.
+ * Boots the game's tables when Main wakes, before the loading view: the level tables, the
+ * tutorial, power-ups and the May Day tasks come before anything that grants props, heroes before
+ * the shop that lists the hero packs (Player.Init), the classic records before the ranking built
+ * from them. GameRes and Player finish the boot during the loading bar.
  */
 public class Global
 {
@@ -12,12 +12,8 @@ public class Global
         DataGuide.Init();
         DataPowerUp.Init();
         DataMayDay.Init();
-        DataProp.Init();
         DataHero.Init();
-        DataShop.Init();
         DataClassic.Init();
         DataRank.Init();
-        DataTask.Init();
-        DataSign.Init();
     }
 }

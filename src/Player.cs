@@ -3,7 +3,8 @@
  * Stamina comes back one point every five minutes up to the cap, faster with the stamina power-up,
  * counted from the time the game was left. The Enough checks tell the player when a price is out
  * of reach, so their callers show nothing themselves. Spent diamonds and run distance also count
- * for the May Day tasks.
+ * for the May Day tasks. Init also loads the player's luck draws, purchases, tasks and sign-in,
+ * after the remote switches have arrived, since the shop and the wheel read them.
  */
 using System;
 using UnityEngine;
@@ -44,6 +45,10 @@ public class Player
         diamond = DataHelper.LoadInt("diamond", 10);
         phy = DataHelper.LoadInt("phy", MaxPhy);
         totalMeters = DataHelper.LoadInt("totalMeters", 0);
+        DataProp.Init();
+        DataShop.Init();
+        DataTask.Init();
+        DataSign.Init();
         CalPhy();
     }
 

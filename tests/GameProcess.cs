@@ -71,15 +71,24 @@ static class GameProcess
 }
 
 /// <summary>The web server stand-in on a free port, with its own state file.</summary>
-public sealed class ServerFixture : IDisposable
+public class ServerFixture : IDisposable
 {
     readonly Process server;
     public string Proxy { get; }
 
-    public ServerFixture()
+    public ServerFixture() : this(null) { }
+
+    /// <summary>With the remote switches of the given JSON object instead of the shipped ones.</summary>
+    protected ServerFixture(string switches)
     {
-        ProcessStartInfo psi = new ProcessStartInfo("python3", "-u " + Path.Combine(GameProcess.Root, "stubs", "Server", "server.py")
-            + " --port 0 --state " + Path.Combine(GameProcess.NewSave(), "used_codes.txt"))
+        string state = GameProcess.NewSave();
+        string args = " --port 0 --state " + Path.Combine(state, "used_codes.txt");
+        if (switches != null)
+        {
+            File.WriteAllText(Path.Combine(state, "switches.json"), switches);
+            args += " --switches " + Path.Combine(state, "switches.json");
+        }
+        ProcessStartInfo psi = new ProcessStartInfo("python3", "-u " + Path.Combine(GameProcess.Root, "stubs", "Server", "server.py") + args)
         {
             RedirectStandardOutput = true,
             RedirectStandardError = true,
