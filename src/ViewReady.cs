@@ -154,7 +154,7 @@ public class ViewReady {
 
     private static void StylePVP() {
         StyleCLASSIC();
-        btn_pvprank.gameObject.SetActive(false);
+        btn_pvprank.gameObject.SetActive(true);
         btn_rank.gameObject.SetActive(false);
     }
 

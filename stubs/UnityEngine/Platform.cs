@@ -31,7 +31,7 @@ namespace UnityEngine
             return r == null ? default(T) : (T)Convert.ChangeType(r, typeof(T));
         }
 
-        /// <summary>The phone's answers: an Android channel build without SDK pay, whose billing answers unpaid.</summary>
+        /// <summary>The phone's answers: an Android channel build with SDK pay, whose billing answers unpaid.</summary>
         static object Answer(string method, object[] args)
         {
             switch (method)
@@ -43,7 +43,7 @@ namespace UnityEngine
                 case "getAboutMsg": return "版本 1.0.0";
                 case "isMusciOn": return -1;
                 case "GetSimType": return -1;
-                case "SupportSDKPay":
+                case "SupportSDKPay": return true;
                 case "UseSDKExit": return false;
                 case "Vibrate": Debug.Log("[phone] vibrate " + args[0] + " ms"); return true;
                 case "Buy":
