@@ -1,0 +1,123 @@
+// Rules the jobs rest on, in the game's own code, run in this process on a fresh save (the data
+// modules keep static state, so they are set up once and the tests run one after another).
+using System;
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+public class GameState
+{
+    public GameState()
+    {
+        System.Environment.SetEnvironmentVariable("UNITY_SAVE_DIR", GameProcess.NewSave());
+        DataPowerUp.Init();
+        DataMayDay.Init();
+        DataHero.Init();
+        DataTask.Init();
+        DataSign.Init();
+    }
+}
+
+[CollectionDefinition("game state")]
+public class GameStateCollection : ICollectionFixture<GameState> { }
+
+[Collection("game state")]
+public class RuleTests
+{
+    [Fact]
+    public void DailyTasksWaitToBeClaimedOnceAndTheirScoreOpensTheChests()
+    {
+        int coin = Player.Coin;
+        DataTask.KillMonster(29);
+        Assert.Equal(Task.TaskStatus.UNFINISH, DataTask.GetDailyTask(2).curStatus);
+        DataTask.KillMonster(5);
+        Assert.Equal(Task.TaskStatus.ACCEPTED, DataTask.GetDailyTask(2).curStatus);
+        Assert.Equal(30, DataTask.GetDailyTask(2).curProgress);
+        DataTask.ReceiveDailyTaskReward(2);
+        DataTask.KillMonster(100);
+        Assert.Equal(Task.TaskStatus.COMPLETED, DataTask.GetDailyTask(2).curStatus);
+        Assert.Equal(Task.TaskStatus.UNFINISH, DataTask.GetDailyTask(8).curStatus);
+
+        DataTask.LevelPass();
+        DataTask.LevelPass();
+        DataTask.ReceiveDailyTaskReward(0);
+        Assert.Equal(30, DataTask.DailyTaskScore);
+        Assert.Equal(Task.TaskStatus.ACCEPTED, DataTask.GetDailyTask(8).curStatus);
+        DataTask.ReceiveDailyTaskReward(8);
+        Assert.Equal(coin + 800 + 500 + 2000, Player.Coin);
+
+        DataTask.KillBoss(10);
+        Assert.Equal(Task.TaskStatus.WAITRECEIVE, DataTask.AchvDic[2].curStatus);
+        DataTask.ReceiveAchvReward(2);
+        Assert.Equal(Task.TaskStatus.COMPLETED, DataTask.AchvDic[2].curStatus);
+
+        DataTask.DailyReset();
+        Assert.Equal(0, DataTask.DailyTaskScore);
+        Assert.Equal(Task.TaskStatus.UNFINISH, DataTask.GetDailyTask(8).curStatus);
+        Assert.Equal(0, DataTask.GetDailyTask(7).curProgress);
+        Assert.Equal(Task.TaskStatus.COMPLETED, DataTask.AchvDic[2].curStatus);
+    }
+
+    [Fact]
+    public void SignInGrantsOnceADayAndTheWeekStartsAgainAfterTheSeventhDay()
+    {
+        for (int day = 1; day <= 7; day++)
+        {
+            Assert.True(DataSign.CheckSignAvaible());
+            DataSign.Sign();
+            DataSign.Sign();
+            Assert.Equal(day, DataSign.CurDays);
+            DataSign.DailyReset();
+        }
+        Assert.Equal(0, DataSign.CurDays);
+        Assert.True(DataSign.CheckSignAvaible());
+    }
+
+    [Fact]
+    public void StaminaComesBackForTheTimeAwayUpToTheCap()
+    {
+        Player.ModifyPhy(-Player.Phy);
+        DataHelper.Save("quitTime", DateTime.Now.AddMinutes(-61));
+        Player.CalPhy();
+        Assert.Equal(12, Player.Phy);
+        Player.CalPhy();
+        Assert.Equal(12, Player.Phy);
+        DataHelper.Save("quitTime", DateTime.Now.AddDays(-1));
+        Player.CalPhy();
+        Assert.Equal(30, Player.Phy);
+    }
+
+    [Fact]
+    public void MiniJsonReadsWhatItWritesAndRefusesBrokenText()
+    {
+        Hashtable table = new Hashtable();
+        table["name"] = "勇者\"1\"";
+        table[3] = new ArrayList { 1, 2.5, true, null };
+        string json = MiniJSON.jsonEncode(table);
+        Assert.DoesNotContain("勇", json);
+        Hashtable back = (Hashtable)MiniJSON.jsonDecode(json);
+        Assert.Equal("勇者\"1\"", back["name"]);
+        ArrayList list = (ArrayList)back["3"];
+        Assert.Equal("1", list[0].ToString());
+        Assert.Equal(2.5, list[1]);
+        Assert.Equal(true, list[2]);
+        Assert.Null(list[3]);
+        Assert.Null(MiniJSON.jsonDecode("{\"a\":1"));
+        Assert.Null(MiniJSON.jsonDecode("[1,]"));
+    }
+
+    [Fact]
+    public void ObjectPoolReusesWhatWasRecoveredUnderItsKey()
+    {
+        ObjectPool.Init();
+        GameObject first = ObjectPool.GetEnvObj("floor_100");
+        GameObject second = ObjectPool.GetEnvObj("floor_100");
+        Assert.NotSame(first, second);
+        Assert.Equal("floor_100", first.name);
+        ObjectPool.RecoveryAll();
+        Assert.False(first.activeSelf);
+        GameObject again = ObjectPool.GetEnvObj("floor_100");
+        Assert.True(again == first || again == second);
+        Assert.True(again.activeSelf);
+    }
+}
