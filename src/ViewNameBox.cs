@@ -230,7 +230,7 @@ public class ViewNameBox
                 // rejects the name when it appears anywhere inside it, not only as a whole word.
                 // Entries are tried in array order and the first hit ends the loop, so the result
                 // depends only on which entries exist, not on their order.
-                if (strNameChk.Contains(s_aProfanities[i]))
+                if (strNameChk.Contains(s_aProfanities[i].ToLower()))
                 {
                     // Early exit on the first matching entry; any one match is enough to reject.
                     return false;

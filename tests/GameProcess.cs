@@ -34,14 +34,13 @@ static class GameProcess
     /// <summary>A saved value as the game stored it, or null.</summary>
     public static string Saved(string save, string key)
     {
-        using var doc = System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(save, "PlayerPrefs.json")));
-        return doc.RootElement.GetProperty("strings").TryGetProperty(key, out var v) ? v.GetString() : null;
+        return PlayerSave.Read(save).TryGetValue(key, out string v) ? v : null;
     }
 
     /// <summary>A returning player past the guides, signed in today, at a map progress.</summary>
     public static string Veteran(int targetLevID, params string[] more)
     {
-        string[] prefs = { "localDataGuide=111111", "signedToday=1", "nickName=tester01", "targetLevID=" + targetLevID };
+        string[] prefs = { "localDataGuide=111111", "signedToday=1", "nickName=tester01", "targetLevID=" + targetLevID, "LastLoginTime=" + PlayerSave.Time(DateTime.Now) };
         return NewSave(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(prefs, more)));
     }
 

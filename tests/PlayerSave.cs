@@ -12,16 +12,9 @@ static class PlayerSave
     /// <summary>A save with every guide done and the given values on top.</summary>
     public static string Returning(params (string key, string value)[] values)
     {
-        Dictionary<string, string> strings = new Dictionary<string, string> { ["localDataGuide"] = "111111" };
-        foreach (var (key, value) in values) strings[key] = value;
-        string dir = GameProcess.NewSave();
-        File.WriteAllText(Path.Combine(dir, "PlayerPrefs.json"), JsonSerializer.Serialize(new
-        {
-            strings,
-            ints = new Dictionary<string, int>(),
-            floats = new Dictionary<string, float>(),
-        }));
-        return dir;
+        List<string> prefs = new List<string> { "localDataGuide=111111" };
+        foreach (var (key, value) in values) prefs.Add(key + "=" + value);
+        return GameProcess.NewSave(prefs.ToArray());
     }
 
     /// <summary>The string values of the save as the game left them.</summary>

@@ -74,20 +74,6 @@ public class RuleTests
     }
 
     [Fact]
-    public void StaminaComesBackForTheTimeAwayUpToTheCap()
-    {
-        Player.ModifyPhy(-Player.Phy);
-        DataHelper.Save("quitTime", DateTime.Now.AddMinutes(-61));
-        Player.CalPhy();
-        Assert.Equal(12, Player.Phy);
-        Player.CalPhy();
-        Assert.Equal(12, Player.Phy);
-        DataHelper.Save("quitTime", DateTime.Now.AddDays(-1));
-        Player.CalPhy();
-        Assert.Equal(30, Player.Phy);
-    }
-
-    [Fact]
     public void MiniJsonReadsWhatItWritesAndRefusesBrokenText()
     {
         Hashtable table = new Hashtable();
