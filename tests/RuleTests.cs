@@ -106,4 +106,16 @@ public class RuleTests
         Assert.True(again == first || again == second);
         Assert.True(again.activeSelf);
     }
+
+    [Fact]
+    public void TestSceneLoadsTheGameSceneAfterOneSecond()
+    {
+        bool loaded = false;
+        UnityEngine.SceneManagement.SceneManager.RegisterScene("Game", () => loaded = true);
+        new GameObject("Test").AddComponent<Test>();
+        Engine.Run(0.9f);
+        Assert.False(loaded);
+        Engine.Run(0.2f);
+        Assert.True(loaded);
+    }
 }

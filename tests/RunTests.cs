@@ -105,11 +105,15 @@ public class RunTests
     {
         string save = GameProcess.Veteran(8, "localDataPowerUp={\"300\":\"0&2\",\"203\":\"0&1\"}");
         string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_2")
-            + "wait 3\nclick ViewGame/left/powerUp_300\nclick ViewGame/left/powerUp_203\ntree ViewGame/buttom/powerupParent\ntree ViewGame/left\nwait 30", save);
+            + "wait 3\nclick ViewGame/left/powerUp_300\nclick ViewGame/left/powerUp_203\ntree ViewGame/buttom/powerupParent\ntree ViewGame/left\nwait 30\n"
+            + "click ViewResult/content/btn_quit\nwait 1", save);
         Assert.Contains("use blood_vial", output);
         Assert.Contains("[sprite 1203]", output);
         Assert.Contains("powerUp_300\n    value \"1\"", output);
         Assert.Contains("0&0", GameProcess.Saved(save, "localDataPowerUp"));
+        string tasks = GameProcess.Saved(save, "dailyTaskData");
+        Assert.Contains("4:2:0", tasks);
+        Assert.Contains("5:1:0", tasks);
     }
 
     [Fact]
