@@ -13,10 +13,10 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce }
+    public enum Ease { Linear, OutSine, InQuad, OutQuad, InCubic, OutBack, OutBounce }
     public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
-    public enum ScrambleMode { None, All, Uppercase, Lowercase, Numerals, Custom }
+    public enum RotateMode { Fast, FastBeyond360, LocalAxisAdd }
+    public enum ScrambleMode { None, Numerals = 4 }
 
     public abstract class Tween
     {
@@ -35,7 +35,6 @@ namespace DG.Tweening
         internal abstract void Goto(float loopTime, int loopIndex, bool forward);
 
         public bool IsPlaying() { return playing && !killed && !complete; }
-        public bool IsActive() { return !killed; }
 
         public void Kill(bool complete = false)
         {
@@ -45,7 +44,6 @@ namespace DG.Tweening
         }
 
         public void Play() { playing = true; }
-        public void Pause() { playing = false; }
 
         public void Restart()
         {
@@ -57,8 +55,6 @@ namespace DG.Tweening
             complete = false;
             playing = true;
         }
-
-        public void Complete() { if (!complete && !killed) Finish(); }
 
         void Finish()
         {
@@ -118,20 +114,11 @@ namespace DG.Tweening
             switch (e)
             {
                 case Ease.Linear: return x;
-                case Ease.InSine: return 1 - (float)Math.Cos(x * Math.PI / 2);
                 case Ease.OutSine: return (float)Math.Sin(x * Math.PI / 2);
-                case Ease.InOutSine: return -((float)Math.Cos(Math.PI * x) - 1) / 2;
                 case Ease.InQuad: return x * x;
-                case Ease.InOutQuad: return x < 0.5f ? 2 * x * x : 1 - (float)Math.Pow(-2 * x + 2, 2) / 2;
                 case Ease.InCubic: return x * x * x;
-                case Ease.OutCubic: return 1 - (float)Math.Pow(1 - x, 3);
-                case Ease.InOutCubic: return x < 0.5f ? 4 * x * x * x : 1 - (float)Math.Pow(-2 * x + 2, 3) / 2;
-                case Ease.InBack: return (s + 1) * x * x * x - s * x * x;
                 case Ease.OutBack: return 1 + (s + 1) * (float)Math.Pow(x - 1, 3) + s * (float)Math.Pow(x - 1, 2);
-                case Ease.InOutBack: return x < 0.5f ? 2 * x * x * ((s * 1.525f + 1) * 2 * x - s * 1.525f) : 1 + 2 * (x - 1) * (x - 1) * ((s * 1.525f + 1) * 2 * (x - 1) + s * 1.525f);
                 case Ease.OutBounce: return Bounce(x);
-                case Ease.InBounce: return 1 - Bounce(1 - x);
-                case Ease.InOutBounce: return x < 0.5f ? (1 - Bounce(1 - 2 * x)) / 2 : (1 + Bounce(2 * x - 1)) / 2;
                 default: return 1 - (1 - x) * (1 - x);
             }
         }

@@ -26,7 +26,6 @@ namespace DG.Tweening
         public static T SetSpeedBased<T>(this T t) where T : Tween { t.speedBased = true; return t; }
         public static T SetSpeedBased<T>(this T t, bool isSpeedBased) where T : Tween { t.speedBased = isSpeedBased; return t; }
         public static T SetAutoKill<T>(this T t) where T : Tween { t.autoKill = true; return t; }
-        public static T SetAutoKill<T>(this T t, bool autoKillOnCompletion) where T : Tween { t.autoKill = autoKillOnCompletion; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
 
@@ -105,7 +104,7 @@ namespace DG.Tweening
         {
             Vector3 shown = t.localRotation.eulerAngles;
             Tweener tw = Move(t, () => V3(shown = t.localRotation.eulerAngles), v => { shown = V3(v); t.localRotation = Quaternion.Euler(shown); }, V3(endValue), duration);
-            if (mode == RotateMode.LocalAxisAdd || mode == RotateMode.WorldAxisAdd) tw.relative = true;
+            if (mode == RotateMode.LocalAxisAdd) tw.relative = true;
             return tw;
         }
 
@@ -214,6 +213,5 @@ namespace DG.Tweening
         }
 
         public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
-        public static int DOKill(this Material target, bool complete = false) { return DOTween.Kill(target, complete); }
     }
 }

@@ -36,7 +36,6 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public float speed = 1;
         public string state { get; private set; } = string.Empty;
 
         public void Play(string stateName) { state = stateName; }
@@ -47,24 +46,19 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute;
-        public bool loop;
-        public float volume = 1;
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = clip != null; }
-        public void PlayDelayed(float delay) { Play(); }
+        public void Play() { }
+        public void PlayDelayed(float delay) { }
         public void PlayOneShot(AudioClip oneShot) { }
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
     }
 
     public class ParticleSystem : Component
     {
         public float duration = 1;
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
-        public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Play(bool withChildren) { }
     }
 
     public class Renderer : Component

@@ -92,7 +92,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale = 1;
@@ -103,14 +102,13 @@ namespace UnityEngine
             unscaledDeltaTime = Engine.FrameStep;
             deltaTime = Engine.FrameStep * timeScale;
             time += deltaTime;
-            unscaledTime += unscaledDeltaTime;
             realtimeSinceStartup += unscaledDeltaTime;
         }
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, IPhonePlayer = 8 }
+    public enum RuntimePlatform { Android = 11 }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 
     public static class Application
     {
@@ -142,18 +140,12 @@ namespace UnityEngine
         public static int height { get { return 1280; } }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow
-    }
+    public enum KeyCode { None = 0, Escape = 27, A = 97, D = 100, S = 115, W = 119 }
 
     /// <summary>Keys and one finger (mouse button 0), set by the host a frame at a time.</summary>
     public static class Input
     {
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static bool mouseDown, mouseHeld, mouseUp;
         static readonly List<(int frame, Action act)> queued = new List<(int, Action)>();
 
@@ -162,7 +154,6 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             down.Clear();
-            up.Clear();
             mouseDown = mouseUp = false;
             foreach (var q in queued.ToArray())
                 if (q.frame <= Time.frameCount)
@@ -176,8 +167,7 @@ namespace UnityEngine
         public static void SimulateKey(KeyCode key)
         {
             int f = Time.frameCount;
-            queued.Add((f + 1, () => { down.Add(key); held.Add(key); }));
-            queued.Add((f + 2, () => { held.Remove(key); up.Add(key); }));
+            queued.Add((f + 1, () => down.Add(key)));
         }
 
         /// <summary>A finger put down at from on the next frame, moved to to, and lifted there.</summary>
@@ -190,8 +180,6 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
         public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
@@ -202,7 +190,6 @@ namespace UnityEngine
     {
         static Dictionary<string, string> strings;
         static Dictionary<string, int> ints;
-        static Dictionary<string, float> floats;
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
 
@@ -211,19 +198,17 @@ namespace UnityEngine
             if (strings != null) return;
             strings = new Dictionary<string, string>();
             ints = new Dictionary<string, int>();
-            floats = new Dictionary<string, float>();
             if (!File.Exists(FilePath)) return;
             using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(FilePath));
             foreach (JsonProperty p in doc.RootElement.GetProperty("strings").EnumerateObject()) strings[p.Name] = p.Value.GetString();
             foreach (JsonProperty p in doc.RootElement.GetProperty("ints").EnumerateObject()) ints[p.Name] = p.Value.GetInt32();
-            foreach (JsonProperty p in doc.RootElement.GetProperty("floats").EnumerateObject()) floats[p.Name] = p.Value.GetSingle();
         }
 
         public static void Save()
         {
             Load();
             Directory.CreateDirectory(Application.persistentDataPath);
-            string json = JsonSerializer.Serialize(new { strings, ints, floats }, new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
+            string json = JsonSerializer.Serialize(new { strings, ints }, new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
             File.WriteAllText(FilePath, json);
         }
 
@@ -232,20 +217,7 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Load(); strings[key] = value; Save(); }
         public static string GetString(string key, string defaultValue = "") { Load(); return strings.TryGetValue(key, out string v) ? v : defaultValue; }
-        public static void SetInt(string key, int value) { Load(); ints[key] = value; Save(); }
         public static int GetInt(string key, int defaultValue = 0) { Load(); return ints.TryGetValue(key, out int v) ? v : defaultValue; }
-        public static void SetFloat(string key, float value) { Load(); floats[key] = value; Save(); }
-        public static float GetFloat(string key, float defaultValue = 0) { Load(); return floats.TryGetValue(key, out float v) ? v : defaultValue; }
-        public static bool HasKey(string key) { Load(); return strings.ContainsKey(key) || ints.ContainsKey(key) || floats.ContainsKey(key); }
-
-        public static void DeleteAll()
-        {
-            Load();
-            strings.Clear();
-            ints.Clear();
-            floats.Clear();
-            Save();
-        }
     }
 
     public class TextAsset : Object
@@ -256,7 +228,6 @@ namespace UnityEngine
 
     public class Sprite : Object { }
     public class AudioClip : Object { }
-    public class Texture : Object { }
 
     public class Shader : Object
     {
@@ -279,7 +250,6 @@ namespace UnityEngine
         }
 
         public void SetFloat(string property, float value) { floats[property] = value; }
-        public float GetFloat(string property) { return floats.TryGetValue(property, out float v) ? v : 0; }
     }
 
     public static class Resources

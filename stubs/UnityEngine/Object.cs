@@ -123,8 +123,6 @@ namespace UnityEngine
             if (before != after) Scene.ActivationChanged(this, after);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type type)
@@ -192,7 +190,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
     }
 
     public class Component : Object
@@ -210,7 +207,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
         public void SendMessage(string methodName) { go.SendMessage(methodName, null); }
-        public bool CompareTag(string t) { return go.tag == t; }
 
         /// <summary>Copy for Instantiate; engine components copy their state, then reset what is per instance.</summary>
         internal virtual Component CloneFor(GameObject target)
@@ -267,8 +263,6 @@ namespace UnityEngine
         }
 
         public void Invoke(string methodName, float time) { Scene.Invoke(this, methodName, time); }
-        public void CancelInvoke() { Scene.CancelInvoke(this); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -305,7 +299,6 @@ namespace UnityEngine
         public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
         public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 lossyScale { get { return localScale; } }
         public int childCount { get { return children.Count; } }
 
         public void SetParent(Transform p) { SetParent(p, true); }
