@@ -44,7 +44,8 @@ static class GameProcess
         return NewSave(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Concat(prefs, more)));
     }
 
-    /// <summary>Runs the script (one command a line) and returns everything the game printed.</summary>
+    /// <summary>Runs the script (one command a line) and returns everything the game printed; a
+    /// script error logged by the engine fails the test unless the program runs without a part.</summary>
     public static string Play(string script, string save = null, string proxy = null, string programDir = null)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(programDir ?? AppContext.BaseDirectory, "Run.dll"))
@@ -65,6 +66,7 @@ static class GameProcess
         string output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
         errReader.Join();
+        if (programDir == null) Xunit.Assert.DoesNotContain("Exception:", output);
         return output + err;
     }
 }
