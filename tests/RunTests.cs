@@ -48,9 +48,10 @@ public class RunTests
     {
         string save = GameProcess.Veteran(20);
         string output = GameProcess.Play(Home + Map + "click ViewMap/right/btn_mode\nwait 1\n" + Start("contentHard/point/point_1")
-            + "wait 0.5\nclick ViewTeamRelay/content/btn_start\nwait 40\ntree ViewGiftbag", save);
+            + "wait 0.5\nclick ViewTeamRelay/content/btn_start\nwait 40\ntree ViewGiftbag\nclick ViewGiftbag/content/btn_close\nwait 2\ntree ViewResult/title", save);
         Assert.Contains("jlevel1", output);
         Assert.Contains("好可惜!还差", output);
+        Assert.Contains("title_fail", output);
         Assert.Equal("27", GameProcess.Saved(save, "phy"));
     }
 
@@ -60,7 +61,11 @@ public class RunTests
         string hero = "[1,25,10,10,10]";
         string save = GameProcess.Veteran(10, "HeroData={\"0\":" + hero + ",\"1\":" + hero + ",\"2\":" + hero + "}");
         string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_classic\nwait 1\nclick ViewReady/right/btn_start\nwait 3\n"
-            + "click ViewTeamRelay/content/btn_start\nwait 240\ntree ViewGiftbag\nclick ViewGiftbag/content/btn_close\nwait 2\ntree ViewResultClassic", save);
+            + "click ViewTeamRelay/content/curTeam/2\nclick ViewTeamRelay/content/allHero/hero_3\ntree ViewGiftbag/content/GiftbagList\n"
+            + "click ViewGiftbag/content/btn_close\nclick ViewTeamRelay/content/allHero/hero_2\n"
+            + "tree ViewTeamRelay/content/allHero/hero_2\nclick ViewTeamRelay/content/btn_start\nwait 240\ntree ViewGiftbag\nclick ViewGiftbag/content/btn_close\nwait 2\ntree ViewResultClassic", save);
+        Assert.Contains("DDXZ.And.V1.Role3", output);
+        Assert.Contains("label \"出战中\"", output);
         Assert.Contains("HeroRelay:2", output);
         Assert.Contains("是否复活", output);
         Assert.DoesNotContain("value_diamond \"0\"", output);
