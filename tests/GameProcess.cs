@@ -46,7 +46,7 @@ static class GameProcess
 
     /// <summary>Runs the script (one command a line) and returns everything the game printed; a
     /// script error logged by the engine fails the test unless the program runs without a part.</summary>
-    public static string Play(string script, string save = null, string proxy = null, string programDir = null)
+    public static string Play(string script, string save = null, string proxy = null, string programDir = null, string env = null)
     {
         ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(programDir ?? AppContext.BaseDirectory, "Run.dll"))
         {
@@ -57,6 +57,7 @@ static class GameProcess
         };
         psi.Environment["UNITY_SAVE_DIR"] = save ?? NewSave();
         psi.Environment["http_proxy"] = proxy ?? "http://127.0.0.1:9";
+        if (env != null) psi.Environment[env.Substring(0, env.IndexOf('='))] = env.Substring(env.IndexOf('=') + 1);
         using Process p = Process.Start(psi);
         string err = null;
         Thread errReader = new Thread(() => err = p.StandardError.ReadToEnd());

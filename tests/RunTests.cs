@@ -165,6 +165,17 @@ public class RunTests
         Assert.Contains("label_p2", output);
     }
 
+    [Fact]
+    public void PvpFallsBackToTheAiWhenNoRivalComesInTime()
+    {
+        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 9\ntree ViewPVPMatch/content/state\n"
+            + "wait 80\ntree ViewPVPResult/content", GameProcess.Veteran(20), null, null, "MATCHSDK_NO_RIVAL=1");
+        Assert.Contains("正在匹配你的对手", output);
+        Assert.Contains("nativeExitLobby", output);
+        Assert.DoesNotContain("onGameStart", output);
+        Assert.Contains("ai ends up", output);
+    }
+
     static void CopyTree(string from, string to)
     {
         foreach (string d in Directory.GetDirectories(from, "*", SearchOption.AllDirectories)) Directory.CreateDirectory(Path.Combine(to, Path.GetRelativePath(from, d)));

@@ -19,7 +19,8 @@
  *   NativegameOver        -> onGameOver([player score, rival copy], 2)
  *   NativeexitLobby/NativeexitRoom/Nativeuninit drop the queue and the match state.
  * This library is not thread-safe. Call it from one thread only, the game's main thread.
- * Set MATCHSDK_TRACE to get a short trace on stderr.
+ * Set MATCHSDK_TRACE to get a short trace on stderr, MATCHSDK_NO_RIVAL for a room no rival
+ * joins (the game's match then times out).
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -165,13 +166,15 @@ static void push_recv(int from, const void *bytes, int len)
     push(EV_RECV, from, b);
 }
 
+/* With MATCHSDK_NO_RIVAL set, no rival ever joins the room, so the game never starts. */
 static void push_room_change(int player_state)
 {
+    int n = getenv("MATCHSDK_NO_RIVAL") ? 1 : 2;
     MUser *u = calloc(2, sizeof *u);
     if (!u) return;
     u[0].useId = g_player; u[0].roleId = 0; u[0].state = player_state;
     u[1].useId = RIVAL_ID; u[1].roleId = 0; u[1].state = 1;
-    push(EV_ROOMCHANGE, 2, u);
+    push(EV_ROOMCHANGE, n, u);
 }
 
 /* Reads the integer "t" key at the top level of a small JSON object, or -1. String contents
