@@ -39,7 +39,7 @@ namespace DG.Tweening
         public void Kill(bool complete = false)
         {
             if (killed) return;
-            if (complete && !this.complete) Finish();
+            if (complete && !this.complete) Finish(false);
             killed = true;
         }
 
@@ -56,13 +56,15 @@ namespace DG.Tweening
             playing = true;
         }
 
-        void Finish()
+        /// <summary>Shows the end of the last loop (its start for a yoyo back), then the callbacks.</summary>
+        void Finish(bool update)
         {
             if (!started) { started = true; Startup(); }
             int last = loops < 0 ? 0 : loops - 1;
             bool yoyoBack = loopType == LoopType.Yoyo && last % 2 == 1;
             Goto(yoyoBack ? 0 : Duration, last, !yoyoBack);
             complete = true;
+            if (update) onUpdate?.Invoke();
             onComplete?.Invoke();
         }
 
@@ -84,12 +86,7 @@ namespace DG.Tweening
             int loop = (int)(elapsed / d);
             if (loops >= 0 && loop >= loops)
             {
-                complete = true;
-                int last = loops - 1;
-                bool back = loopType == LoopType.Yoyo && last % 2 == 1;
-                Goto(back ? 0 : Duration, last, !back);
-                onUpdate?.Invoke();
-                onComplete?.Invoke();
+                Finish(true);
                 return autoKill;
             }
             float local = elapsed - loop * d;

@@ -14,13 +14,12 @@ namespace UnityEngine
         {
             get
             {
-                foreach (GameObject root in Scene.roots.ToArray())
-                    foreach (Transform t in root.transform.Walk())
-                        if (t.gameObject.tag == "MainCamera" && t.gameObject.activeInHierarchy)
-                        {
-                            Camera c = t.gameObject.GetComponent<Camera>();
-                            if (c != null && c.enabled) return c;
-                        }
+                foreach (GameObject go in Scene.ActiveObjects())
+                    if (go.tag == "MainCamera")
+                    {
+                        Camera c = go.GetComponent<Camera>();
+                        if (c != null && c.enabled) return c;
+                    }
                 return null;
             }
         }
@@ -261,8 +260,7 @@ namespace UnityEngine
         static void Send(GameObject target, Collider other)
         {
             foreach (Component c in target.components.ToArray())
-                if (c is MonoBehaviour mb && mb.isActiveAndEnabled && Scene.HasMethod(mb, "OnTriggerEnter"))
-                    Scene.CallMessage(mb, "OnTriggerEnter", other);
+                if (c is MonoBehaviour mb && mb.isActiveAndEnabled) Scene.CallMessage(mb, "OnTriggerEnter", other);
         }
     }
 }

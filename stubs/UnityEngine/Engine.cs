@@ -147,36 +147,26 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static bool mouseDown, mouseHeld, mouseUp;
-        static readonly List<(int frame, Action act)> queued = new List<(int, Action)>();
-
         public static Vector3 mousePosition { get; private set; }
 
         internal static void BeginFrame()
         {
             down.Clear();
             mouseDown = mouseUp = false;
-            foreach (var q in queued.ToArray())
-                if (q.frame <= Time.frameCount)
-                {
-                    queued.Remove(q);
-                    q.act();
-                }
         }
 
         /// <summary>A key pressed on the next frame and released on the one after.</summary>
         public static void SimulateKey(KeyCode key)
         {
-            int f = Time.frameCount;
-            queued.Add((f + 1, () => down.Add(key)));
+            Engine.Schedule(1, () => down.Add(key));
         }
 
         /// <summary>A finger put down at from on the next frame, moved to to, and lifted there.</summary>
         public static void SimulateStroke(Vector3 from, Vector3 to)
         {
-            int f = Time.frameCount;
-            queued.Add((f + 1, () => { mousePosition = from; mouseDown = mouseHeld = true; }));
-            queued.Add((f + 2, () => { mousePosition = to; }));
-            queued.Add((f + 3, () => { mousePosition = to; mouseHeld = false; mouseUp = true; }));
+            Engine.Schedule(1, () => { mousePosition = from; mouseDown = mouseHeld = true; });
+            Engine.Schedule(2, () => mousePosition = to);
+            Engine.Schedule(3, () => { mouseHeld = false; mouseUp = true; });
         }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }

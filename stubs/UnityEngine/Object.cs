@@ -176,17 +176,15 @@ namespace UnityEngine
         public static GameObject Find(string name)
         {
             if (name.Contains("/")) return Scene.FindPath(name, false)?.gameObject;
-            foreach (GameObject root in Scene.roots.ToArray())
-                foreach (Transform t in root.transform.Walk())
-                    if (t.gameObject.name == name && t.gameObject.activeInHierarchy) return t.gameObject;
+            foreach (GameObject go in Scene.ActiveObjects())
+                if (go.name == name) return go;
             return null;
         }
 
         public static GameObject FindWithTag(string tag)
         {
-            foreach (GameObject root in Scene.roots.ToArray())
-                foreach (Transform t in root.transform.Walk())
-                    if (t.gameObject.tag == tag && t.gameObject.activeInHierarchy) return t.gameObject;
+            foreach (GameObject go in Scene.ActiveObjects())
+                if (go.tag == tag) return go;
             return null;
         }
 
