@@ -79,31 +79,26 @@ public class Player
 
     public static bool CoinEnough(int value)
     {
-        if (coin >= value)
-        {
-            return true;
-        }
-        ViewMsg.Open("金币不足", "提示");
-        return false;
+        return Enough(coin, value, "金币不足");
     }
 
     public static bool DiamondEnough(int value)
     {
-        if (diamond >= value)
-        {
-            return true;
-        }
-        ViewMsg.Open("钻石不足", "提示");
-        return false;
+        return Enough(diamond, value, "钻石不足");
     }
 
     public static bool PhyEnough(int value)
     {
-        if (phy >= value)
+        return Enough(phy, value, "体力不足");
+    }
+
+    private static bool Enough(int have, int value, string shortMsg)
+    {
+        if (have >= value)
         {
             return true;
         }
-        ViewMsg.Open("体力不足", "提示");
+        ViewMsg.Open(shortMsg, "提示");
         return false;
     }
 
