@@ -75,10 +75,29 @@ public class HeroAgent
         lastPos = curHero.heroPos;
     }
 
+    /// <summary>
+    /// Readies the hero. At a run's start (nothing run yet, not a relay) the ready view's items
+    /// in stock are used: double score (202) as a power-up, double coin (303) for the run's coins,
+    /// and the rolled score bonus (a percentage) as the run's plus score rate.
+    /// </summary>
     public static void ReadyGo()
     {
         curHero.ReadyGo(DataHero.GetHero(ID));
         curHero.DefaultStart();
+        GameController controller = GameAttribute.curController;
+        if (controller.prePosZ == 0)
+        {
+            int doubleScore = DataPowerUp.HasDoubleScore;
+            if (doubleScore != 0)
+            {
+                UsePowerUp(doubleScore, false);
+            }
+            if (DataPowerUp.HasDoubleCoin)
+            {
+                controller.AddCoinPlusRate(1);
+            }
+            controller.SetPlusScoreRate(DataPowerUp.extraScoreRate / 100f);
+        }
     }
 
     public static void Reset()

@@ -25,6 +25,26 @@ public class RunTests
     }
 
     [Fact]
+    public void ReadyItemsAndTheRolledScoreBonusChangeTheRun()
+    {
+        string Run(string save, string ready)
+        {
+            string output = GameProcess.Play(Home + Map + "click ViewMap/scroll/viewPort/contentNormal/point/point_1\nwait 1\n" + ready
+                + "click ViewReady/right/btn_start\nwait 3\nclick ViewLevelTask/bg\nwait 30\ntree ViewResult/content", save, null, null, "UNITY_SEED=7");
+            return output.Substring(output.IndexOf("\n  coins"));
+        }
+        string plain = Run(GameProcess.Veteran(12, "coin=50000"), "");
+        string bonus = Run(GameProcess.Veteran(12, "coin=50000"), "click ViewReady/top/btn_random\n");
+        string save = GameProcess.Veteran(12, "coin=50000");
+        string items = Run(save, "click ViewReady/top/btn_rush\nclick ViewReady/top/btn_doubleCoin\n");
+        Assert.True(PlayerSave.Number(bonus, "score") > PlayerSave.Number(plain, "score"));
+        Assert.True(PlayerSave.Number(items, "score") > PlayerSave.Number(plain, "score"));
+        Assert.Equal(2 * PlayerSave.Number(plain, "value"), PlayerSave.Number(items, "value"));
+        Assert.Contains("\"202\":\"0&0\"", GameProcess.Saved(save, "localDataPowerUp"));
+        Assert.Contains("\"303\":\"0&0\"", GameProcess.Saved(save, "localDataPowerUp"));
+    }
+
+    [Fact]
     public void BossLevelEndsInVictoryWhenTheBossDies()
     {
         string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_3") + "wait 45\ntree ViewResult/content/score", GameProcess.Veteran(20));
