@@ -188,11 +188,22 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
     }
 
-    /// <summary>Seeded by InitState; a fixed start seed keeps runs repeatable.</summary>
+    /// <summary>Seeded from the clock, or from the setting UNITY_SEED for repeatable runs; InitState
+    /// mixes its seed, so neighbouring seeds give unrelated values.</summary>
     public static class Random
     {
-        static System.Random rng = new System.Random(Engine.Setting("UNITY_SEED", 12345));
-        public static void InitState(int seed) { rng = new System.Random(seed); }
+        static System.Random rng = new System.Random(Mix(Engine.Setting("UNITY_SEED", (int)DateTime.Now.Ticks)));
+        public static void InitState(int seed) { rng = new System.Random(Mix(seed)); }
+
+        /// <summary>Spreads every bit of the seed over the result (an integer hash finalizer).</summary>
+        static int Mix(int seed)
+        {
+            uint h = (uint)seed;
+            h = (h ^ (h >> 16)) * 0x85ebca6b;
+            h = (h ^ (h >> 13)) * 0xc2b2ae35;
+            return (int)(h ^ (h >> 16));
+        }
+
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
