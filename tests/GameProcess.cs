@@ -57,7 +57,7 @@ static class GameProcess
         };
         psi.Environment["UNITY_SAVE_DIR"] = save ?? NewSave();
         psi.Environment["http_proxy"] = proxy ?? "http://127.0.0.1:9";
-        if (env != null) psi.Environment[env.Substring(0, env.IndexOf('='))] = env.Substring(env.IndexOf('=') + 1);
+        foreach (string kv in (env ?? "").Split(' ', StringSplitOptions.RemoveEmptyEntries)) psi.Environment[kv.Substring(0, kv.IndexOf('='))] = kv.Substring(kv.IndexOf('=') + 1);
         using Process p = Process.Start(psi);
         string err = null;
         Thread errReader = new Thread(() => err = p.StandardError.ReadToEnd());

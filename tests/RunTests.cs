@@ -47,7 +47,10 @@ public class RunTests
     [Fact]
     public void BossLevelEndsInVictoryWhenTheBossDies()
     {
-        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_3") + "wait 45\ntree ViewResult/content/score", GameProcess.Veteran(20));
+        // With the MP rate upgraded the MP is full when the boss comes; the tap's skill shot does 1.5 times the auto-shot's 41.
+        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_3") + "wait 17.5\ntap\nwait 0.3\ntree ViewWidget\nwait 27\ntree ViewResult/content/score",
+            GameProcess.Veteran(20, "localDataPowerUp={\"102\":\"10&0\"}"), null, null, "UNITY_SEED=3");
+        Assert.Contains("redNum(Clone) \"-61\"", output);
         Assert.Contains("levelID:3", output);
         string score = output.Substring(output.IndexOf("score \"") + 7);
         Assert.True(int.Parse(score.Substring(0, score.IndexOf('"'))) > 3000 * 1.15 * 3);
@@ -57,7 +60,7 @@ public class RunTests
     public void RushLevelCountsSmashedMonstersForStars()
     {
         string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_5")
-            + "wait 5\ntap\nwait 5\ntap\nwait 25\ntree ViewResult/content/content_win", GameProcess.Veteran(20));
+            + "wait 5\ntap\nwait 5\ntap\nwait 25\ntree ViewResult/content/content_win\nclick ViewResult/content/btn_quit\nwait 1", GameProcess.Veteran(20));
         Assert.Contains("pause:1", output);
         Assert.Contains("撞击6个", output);
         Assert.Contains("levelID:5", output);
@@ -194,6 +197,23 @@ public class RunTests
         Assert.Contains("nativeExitLobby", output);
         Assert.DoesNotContain("onGameStart", output);
         Assert.Contains("ai ends up", output);
+    }
+
+    [Fact]
+    public void PvpRaceThePlayerFinishesAgainstTheAiEndsInTheResult()
+    {
+        // The shadow hero's own keys on the track of UNITY_SEED=5, each after its number of frames.
+        string race = "";
+        foreach (string key in ("233A 82D 68S 198S 98W 304A 72W 38D 38S 64D 82A 128S 98W 284A 72W 58S 38D 24D 62A 154D 92W 44A 12A 68D 214D 112W 48A "
+            + "68S 184A 72W 38D 38S 64D 82A 128S 124D 72W 48A 168S 98W").Split(' '))
+            race += "wait " + (int.Parse(key.Substring(0, key.Length - 1)) / 30f).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\nkey " + key[^1] + "\n";
+        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 12\n" + race
+            + "wait 30\ntree ViewPVPResult/content\nclick ViewPVPResult/content/btn_ok\nwait 1",
+            GameProcess.Veteran(20, "HeroData={\"0\":[1,25,10,10,10]}"), null, null, "MATCHSDK_NO_RIVAL=1 UNITY_SEED=5");
+        Assert.Contains("wait ai to end... time=0", output);
+        string result = PlayerSave.After(output, "tree ViewPVPResult/content");
+        Assert.True(PlayerSave.Number(result, "score") > 0);
+        Assert.Contains("label_p2", result);
     }
 
     static void CopyTree(string from, string to)

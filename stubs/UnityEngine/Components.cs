@@ -173,7 +173,7 @@ namespace UnityEngine
             return a.min.x < b.max.x && a.max.x > b.min.x && a.min.y < b.max.y && a.max.y > b.min.y && a.min.z < b.max.z && a.max.z > b.min.z;
         }
 
-        /// <summary>Distance along the ray to the box, or -1; a ray that starts inside the box misses it.</summary>
+        /// <summary>Distance along the ray to the box, or -1; a ray that starts inside the box or on its face misses it.</summary>
         static float Hit(Vector3 o, Vector3 d, (Vector3 min, Vector3 max) b)
         {
             float tmin = 0, tmax = float.MaxValue;
@@ -181,7 +181,7 @@ namespace UnityEngine
             bool inside = true;
             for (int i = 0; i < 3; i++)
             {
-                if (os[i] <= mins[i] || os[i] >= maxs[i]) inside = false;
+                if (os[i] < mins[i] || os[i] > maxs[i]) inside = false;
                 if (Math.Abs(ds[i]) < 1e-8)
                 {
                     if (os[i] < mins[i] || os[i] > maxs[i]) return -1;

@@ -42,6 +42,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            Scene.DestroyDue();
             Time.Advance();
             Input.BeginFrame();
             foreach (var s in scheduled.ToArray())
@@ -92,7 +93,9 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
+        static float realtime;
+        /// <summary>Advances by the frame step and, as on a phone, a tiny step on each read.</summary>
+        public static float realtimeSinceStartup { get { return realtime = MathF.BitIncrement(realtime); } }
         public static int frameCount { get; private set; }
         public static float timeScale = 1;
 
@@ -102,7 +105,7 @@ namespace UnityEngine
             unscaledDeltaTime = Engine.FrameStep;
             deltaTime = Engine.FrameStep * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += unscaledDeltaTime;
+            realtime += unscaledDeltaTime;
         }
     }
 
