@@ -23,7 +23,7 @@ public class GuideController : GameController
     /// Where each lesson stops the hero, the guide key that ViewGuide.LevelGuide shows, and its
     /// message.
     /// </summary>
-    int[] lessonPosZ = new int[] { 45, 85, 110, 140, 175 };
+    int[] lessonPosZ = new int[] { 45, 85, 128, 157, 175 };
     int[] lessonKey = new int[] { 1, 2, 3, 4, 8 };
     string[] lessonMsg = new string[] { "向左滑动，换到左边的跑道", "向右滑动，回到中间的跑道", "向上滑动，跳过障碍", "向下滑动，从障碍下滚过", "点击屏幕，发射大招" };
 

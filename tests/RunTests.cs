@@ -110,6 +110,20 @@ public class RunTests
             Assert.True(at > 0, lesson);
         }
         Assert.Contains("title_win", output);
+        Assert.DoesNotContain("obj:", output);
+    }
+
+    [Fact]
+    public void ShipGuideGivesFiveDiamondsForTheFirstShipUpgrade()
+    {
+        string save = GameProcess.Veteran(5, "localDataGuide=111110");
+        string output = GameProcess.Play(Home + Map + "click ViewMap/scroll/viewPort/contentNormal/point/point_5\nwait 2\nclick ViewGuide/bg\nwait 2\n"
+            + "click ViewGuide/btn_root/btn_ship\nwait 2\nclick ViewGuide/bg\nwait 2\ntree ViewTitle/top/diamond\nclick ViewGuide/btn_root/item_102\nwait 2\n"
+            + "click ViewGuide/bg\nwait 2\ntree ViewSpaceShip/content/scroll/viewPort/grid/item_102", save);
+        Assert.Contains("code:64", output);
+        Assert.Equal(15, PlayerSave.Number(PlayerSave.After(output, "tree ViewTitle/top/diamond"), "label"));
+        Assert.Contains("value \"1/10\"", output);
+        Assert.Equal("10", GameProcess.Saved(save, "diamond"));
     }
 
     [Fact]
@@ -154,7 +168,7 @@ public class RunTests
             + "wait 1\nclick ViewReady/left/btn_left\nclick ViewReady/top/btn_random\nclick ViewReady/top/btn_rush\ntree ViewReady", save);
         Assert.Contains("购买成功DDXZ.And.V1.PropFree", output);
         Assert.Equal("5", GameProcess.Saved(save, "targetLevID"));
-        Assert.Contains("price \"15元\"", output);
+        Assert.Contains("name \"朱古丽\"\n  price \"15元\"", output);
         Assert.Contains("增加", output);
         Assert.Contains("btn_rush\n      num \"1\"", output);
 

@@ -123,7 +123,7 @@ public class ShopTests
             + "click ViewLegendary/btn_close\nwait 1\nclick ViewHome/bottom/btn_enter_classic\nwait 1\n"
             + "click ViewReady/right/btn_skill\nwait 1\nclick " + skill + "/btn_coin_upgrade\nclick " + skill + "/btn_coin_upgrade\n"
             + "tree " + skill + "\ntree ViewTitle/top/coin\nclick ViewProp/btn_close\nwait 1\n"
-            + "click ViewReady/left/btn_ship\nwait 2\nclick " + ship + "\nclick " + ship + "\nclick " + ship + "\n"
+            + "click ViewReady/left/btn_ship\nwait 2\nclick " + ship + "/item_100\nclick " + ship + "/item_100\nclick " + ship + "/item_100\n"
             + "tree " + ship + "\ntree ViewMsg/content/msg\ntree ViewTitle/top/diamond", save);
 
         Assert.Contains("\"金币不足\"", After(output, "tree ViewMsg/content/msg", 1));
