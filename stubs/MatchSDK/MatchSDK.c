@@ -1,26 +1,34 @@
 /*
  * MatchSDK.c - stand-in for the native match SDK behind [DllImport("MatchSDK")]: a local,
- * offline fake of the match server used by src/TallaRen/TallaRenEngine.cs. It exports every
- * function the engine imports and plays one scripted rival, so a versus match can run without
- * any network.
+ * offline fake of the match server used by src/TallaRen/TallaRenEngine.cs. It exports the
+ * functions of the engine's imports that the game calls (the others are never bound) and plays
+ * one scripted rival, so a versus match can run without any network.
  *
  * Build: gcc -shared -fPIC -O2 -o libMatchSDK.so stubs/MatchSDK/MatchSDK.c
  *
  * All callbacks are queued. They go out only from Nativeupdate(), on the caller's thread, in
- * the order they were queued. One call delivers the events queued before it began. Events the
- * game queues from inside a callback wait for the next call. Scripted flow:
+ * the order they were queued. One call first moves the rival's race on by one tick, then delivers
+ * the events queued so far. Events the game queues from inside a callback wait for the next
+ * call. Scripted flow:
  *   NativeGetUserInfo     -> onGetUserInfo(0, player info)
  *   NativeenterLobby      -> onLogin(0)
  *   NativeenterRoom       -> onRoomIn(room), onRoomOwner(player),
  *                            onRoomChange({player,0,0},{rival,0,1})
  *   NativegameReady       -> onRoomChange({player,0,1},{rival,0,1})
  *   NativegameStart       -> onGameStart(round), onRecv(rival, rival info packet {"t":0,...})
- *   NativesendData        -> "t":1 is echoed back as the rival's packet, "t":2 gets {"t":2} back
- *   NativegameOver        -> onGameOver([player score, rival copy], 2)
+ *   Nativeupdate (race)   -> from the game start the rival runs its own race, one tick a call
+ *                            (the game calls it every 3rd frame: 10 ticks a game second). It runs
+ *                            12-14 m a second, kills a monster (100 points) every 25 s and takes
+ *                            a coin every 4 s; it crashes after 85-105 s. UNITY_SEED (default
+ *                            12345) and the round pick the pace and the crash. Every 5 ticks, as
+ *                            often as the game sends its own, up to the crash:
+ *                            onRecv(rival, {"t":1,"s":score,"k":kills,"c":coins}); a second after
+ *                            the crash onRecv(rival, {"t":2}).
+ *   NativesendData        -> nothing: the rival does not copy the player's packets
+ *   NativegameOver        -> onGameOver([player score, rival's own score in ext[0]], 2)
  *   NativeexitLobby/NativeexitRoom/Nativeuninit drop the queue and the match state.
  * This library is not thread-safe. Call it from one thread only, the game's main thread.
- * Set MATCHSDK_TRACE to get a short trace on stderr, MATCHSDK_NO_RIVAL for a room no rival
- * joins (the game's match then times out).
+ * Set MATCHSDK_NO_RIVAL for a room no rival joins (the game's match then times out).
  */
 #include <stdio.h>
 #include <stdlib.h>
@@ -32,6 +40,8 @@
 #define RIVAL_ID          20002
 #define ROOM_ID_DEFAULT   1
 #define HERO_COUNT        4      /* the match view rolls hero heads 0..3 */
+#define RACE_PACKET_TICKS 5      /* the game sends its score every 0.5 s, 5 Nativeupdate calls */
+#define RACE_OVER_TICKS   10     /* the rival's {"t":2} comes a second after its last score */
 
 /* Same bits as the TallaRenEngine.STATE_* constants. */
 #define ST_INITED   1
@@ -87,7 +97,7 @@ _Static_assert(sizeof(MScore) == 72, "S_UTallaRenScore is 72 bytes");
 
 enum {
     EV_USERINFO, EV_LOGIN, EV_ROOMIN, EV_OWNER, EV_ROOMCHANGE, EV_GAMESTART,
-    EV_RECV, EV_GAMEOVER, EV_PAY, EV_MYPACKET, EV_FIELDINFO
+    EV_RECV, EV_GAMEOVER
 };
 
 typedef struct Event {
@@ -105,15 +115,9 @@ static int g_round;                 /* keeps counting across re-inits */
 static unsigned g_generation;       /* bumped by every reset, stops a batch in flight */
 static int g_in_update;
 static Event *g_head, *g_tail;
-
-static int tracing(void)
-{
-    static int on = -1;
-    if (on < 0) on = getenv("MATCHSDK_TRACE") != NULL;
-    return on;
-}
-#define TRACE(...) do { if (tracing()) { fprintf(stderr, "[MatchSDK] " __VA_ARGS__); \
-                                         fputc('\n', stderr); } } while (0)
+static int g_tick;                  /* the rival's race: ticks since the game start, */
+static int g_pace;                  /* its metres a game second */
+static int g_crash;                 /* and the tick of its crash */
 
 static void free_events(Event *e)
 {
@@ -177,37 +181,35 @@ static void push_room_change(int player_state)
     push(EV_ROOMCHANGE, n, u);
 }
 
-/* Reads the integer "t" key at the top level of a small JSON object, or -1. String contents
-   are skipped, so a "t" inside a value such as a name cannot match. */
-static int packet_type(const unsigned char *p, int len)
+/* The rival's score, kills and coins at its race time (frozen from its crash on). */
+static void rival_values(int *score, int *kills, int *coins)
 {
-    int i = 0, depth = 0;
-    while (i < len) {
-        unsigned char ch = p[i];
-        if (ch == '{' || ch == '[') { depth++; i++; continue; }
-        if (ch == '}' || ch == ']') { depth--; i++; continue; }
-        if (ch != '"') { i++; continue; }
-        int start = ++i;
-        while (i < len && p[i] != '"') i += (p[i] == '\\') ? 2 : 1;
-        int is_t = depth == 1 && i - start == 1 && p[start] == 't';
-        i++;
-        if (!is_t) continue;
-        while (i < len && (p[i] == ' ' || p[i] == '\t' || p[i] == '\r' || p[i] == '\n')) i++;
-        if (i >= len || p[i] != ':') continue;   /* it was a value, not a key */
-        i++;
-        while (i < len && (p[i] == ' ' || p[i] == '\t' || p[i] == '"')) i++;
-        if (i >= len || p[i] < '0' || p[i] > '9') return -1;
-        int v = 0;
-        while (i < len && p[i] >= '0' && p[i] <= '9' && v < 100000) v = v * 10 + (p[i++] - '0');
-        return v;
+    int t = g_tick < g_crash ? g_tick : g_crash;
+    *kills = t / 250;
+    *coins = t / 40;
+    *score = t * g_pace / 10 + 100 * *kills;
+}
+
+/* One tick of the rival's race while the game runs: its score packet every RACE_PACKET_TICKS up
+   to its crash, then its end. */
+static void race_step(void)
+{
+    char json[96];
+    int s, k, c;
+    if (!(g_state & ST_STARTED) || g_tick >= g_crash + RACE_OVER_TICKS) return;
+    g_tick++;
+    if (g_tick == g_crash + RACE_OVER_TICKS) {
+        push_recv(RIVAL_ID, "{\"t\":2}", 7);
+    } else if (g_tick <= g_crash && g_tick % RACE_PACKET_TICKS == 0) {
+        rival_values(&s, &k, &c);
+        int n = snprintf(json, sizeof json, "{\"t\":1,\"s\":%d,\"k\":%d,\"c\":%d}", s, k, c);
+        push_recv(RIVAL_ID, json, n);
     }
-    return -1;
 }
 
 static void deliver(Event *e)
 {
     const Listener *c = &g_cb;
-    TRACE("deliver kind=%d arg=%d", e->kind, e->arg);
     switch (e->kind) {
     case EV_USERINFO:   if (c->onGetUserInfo) c->onGetUserInfo(e->arg, e->data); break;
     case EV_LOGIN:      if (c->onLogin) c->onLogin(e->arg); break;
@@ -217,9 +219,6 @@ static void deliver(Event *e)
     case EV_GAMESTART:  if (c->onGameStart) c->onGameStart(e->arg); break;
     case EV_RECV:       if (c->onRecv) c->onRecv(e->arg, e->data); break;
     case EV_GAMEOVER:   if (c->onGameOver) c->onGameOver(e->data, e->arg); break;
-    case EV_PAY:        if (c->onPayComplete) c->onPayComplete(e->arg); break;
-    case EV_MYPACKET:   if (c->onGotMyPacket) c->onGotMyPacket(e->arg, e->data); break;
-    case EV_FIELDINFO:  if (c->onGotFieldInfo) c->onGotFieldInfo(e->arg, e->data); break;
     }
 }
 
@@ -233,13 +232,13 @@ EXPORT int NativeInit(const Listener *listener, int mode)
     g_cb = *listener;
     g_player = PLAYER_ID_DEFAULT;
     g_room = ROOM_ID_DEFAULT;
-    TRACE("init mode=%d", mode);
+    (void)mode;
     return 1;
 }
 
 EXPORT void Nativeuninit(int state)
 {
-    TRACE("uninit state=%d", state);
+    (void)state;
     reset_all(0);
     g_state = 0;
     memset(&g_cb, 0, sizeof g_cb);
@@ -248,6 +247,7 @@ EXPORT void Nativeuninit(int state)
 EXPORT void Nativeupdate(void)
 {
     if (g_in_update) return;
+    race_step();
     /* Detach the current batch. Anything queued from a callback starts a new queue. */
     Event *e = g_head;
     unsigned gen = g_generation;
@@ -267,16 +267,11 @@ EXPORT void Nativeupdate(void)
     g_in_update = 0;
 }
 
-EXPORT int NativeisInThisState(int state)
-{
-    return (g_state & state) == state;
-}
-
 EXPORT void NativeGetUserInfo(int type)
 {
     MUserInfo *u = calloc(1, sizeof *u);
     if (!u) return;
-    TRACE("getUserInfo type=%d", type);
+    (void)type;
     u->userId = g_player;
     set_str(&u->token, "local-token");
     set_str(&u->nick, "Player");
@@ -287,31 +282,20 @@ EXPORT void NativeGetUserInfo(int type)
 
 EXPORT void NativeenterLobby(int developID, int userID, int gameID, int gameVersion)
 {
-    TRACE("enterLobby dev=%d user=%d game=%d ver=%d", developID, userID, gameID, gameVersion);
+    (void)developID; (void)gameID; (void)gameVersion;
     if (!(g_state & ST_INITED)) return;
     g_player = userID > 0 ? userID : PLAYER_ID_DEFAULT;
     g_state |= ST_LOGINED;
     push(EV_LOGIN, 0, NULL);
 }
 
-EXPORT void Nativelogin(const void *token, int token_length)
-{
-    (void)token;
-    TRACE("login len=%d", token_length);
-    if (!(g_state & ST_INITED)) return;
-    g_state |= ST_LOGINED;
-    push(EV_LOGIN, 0, NULL);
-}
-
 EXPORT void NativeexitLobby(void)
 {
-    TRACE("exitLobby");
     reset_all(0);
 }
 
 EXPORT void NativeenterRoom(int roomID)
 {
-    TRACE("enterRoom %d", roomID);
     if (!(g_state & ST_INITED)) return;
     g_room = roomID > 0 ? roomID : ROOM_ID_DEFAULT;
     g_state = (g_state | ST_IN_ROOM) & ~(ST_READIED | ST_STARTED);
@@ -320,36 +304,33 @@ EXPORT void NativeenterRoom(int roomID)
     push_room_change(0);              /* player not ready, rival already ready */
 }
 
-EXPORT void NativechangeRoom(void) { TRACE("changeRoom (ignored)"); }
-
 EXPORT void NativeexitRoom(int roomID)
 {
-    TRACE("exitRoom %d", roomID);
+    (void)roomID;
     reset_all(1);
 }
 
 EXPORT void NativegameReady(void)
 {
-    TRACE("gameReady");
     if (!(g_state & ST_IN_ROOM)) return;
     g_state |= ST_READIED;
     push_room_change(1);
 }
 
-EXPORT void NativegameCancel(void) { TRACE("gameCancel (ignored)"); }
-
 EXPORT void NativegameStart(void)
 {
     char json[256];
     static const char *names[HERO_COUNT] = { "Swift Fox", "Iron Owl", "Red Comet", "Night Hawk" };
-    if (!(g_state & ST_IN_ROOM) || (g_state & ST_STARTED)) {
-        TRACE("gameStart ignored (state=%d)", g_state);
-        return;
-    }
+    const char *seed = getenv("UNITY_SEED");
+    if (!(g_state & ST_IN_ROOM) || (g_state & ST_STARTED)) return;
     g_state |= ST_STARTED;
     g_round++;
     int pick = (g_round - 1) % HERO_COUNT;
-    TRACE("gameStart round=%d", g_round);
+    unsigned h = (unsigned)(seed ? atoi(seed) : 12345) * 2654435761u + (unsigned)g_round * 40503u;
+    h ^= h >> 15;
+    g_tick = 0;
+    g_pace = 12 + (int)(h % 3);
+    g_crash = RACE_PACKET_TICKS * (170 + (int)(h / 3 % 41));   /* 85-105 s */
     push(EV_GAMESTART, g_round, NULL);
     int n = snprintf(json, sizeof json,
                      "{\"t\":0,\"userID\":\"%d\",\"userName\":\"%s\",\"avatar\":\"avatar%d\",\"heroID\":\"%d\"}",
@@ -357,47 +338,23 @@ EXPORT void NativegameStart(void)
     push_recv(RIVAL_ID, json, n);
 }
 
-static void on_send(const unsigned char *data, int len)
-{
-    static const char over[] = "{\"t\":2}";
-    if (!data || len <= 0 || !(g_state & ST_IN_ROOM)) return;
-    int t = packet_type(data, len);
-    TRACE("send t=%d len=%d", t, len);
-    if (t == 1) push_recv(RIVAL_ID, data, len);                    /* rival mirrors the score */
-    else if (t == 2) push_recv(RIVAL_ID, over, (int)sizeof over - 1); /* rival ends too */
-}
-
+/* The player's packets reach the rival, which runs its own race and does not answer them. */
 EXPORT void NativesendData(const MUser *to, const unsigned char *data, int len)
 {
-    (void)to;
-    on_send(data, len);
-}
-
-EXPORT void NativesendReliableData(const MUser *to, const unsigned char *data, int len)
-{
-    (void)to;
-    on_send(data, len);
+    (void)to; (void)data; (void)len;
 }
 
 EXPORT void NativegameOver(const MScore *score)
 {
     MScore *s;
+    int kills, coins;
     if (!score || !(g_state & ST_INITED) || !(s = calloc(2, sizeof *s))) return;
-    TRACE("gameOver user=%d a=%d b=%d c=%d", score->userID, score->a, score->b, score->c);
     s[0] = *score;
     s[1] = *score;
     s[1].userID = RIVAL_ID;
+    s[1].a = score->b;   /* the rival won what the player lost */
+    s[1].b = score->a;
+    rival_values(&s[1].ext[0], &kills, &coins);
     g_state &= ~(ST_READIED | ST_STARTED);
     push(EV_GAMEOVER, 2, s);
 }
-
-/* Shop and field queries are not used by the game; they get empty or failing replies. */
-EXPORT void Nativepay(const void *chargeOrder) { (void)chargeOrder; push(EV_PAY, 1, NULL); }
-EXPORT void NativecheckOrderStatus(const unsigned char *data, int len) { (void)data; (void)len; }
-EXPORT void NativegetMyPackage(int gameID) { (void)gameID; push(EV_MYPACKET, 0, NULL); }
-EXPORT void NativegetFieldInfo(int fieldID) { (void)fieldID; push(EV_FIELDINFO, 0, NULL); }
-
-EXPORT int sendJson(const unsigned char *data, int size) { (void)data; (void)size; return 0; }
-
-/* No server pushes JSON packets here, so the handler is never called. */
-EXPORT int tryRecvJsonPacket(int (*handler)(void *packet)) { (void)handler; return 0; }
