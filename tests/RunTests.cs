@@ -1,5 +1,6 @@
 // Runs in every mode, played through run/ as a player would (jobs 15, 16, 18).
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class RunTests
@@ -145,11 +146,25 @@ public class RunTests
     [Fact]
     public void PvpAgainstTheMatchSdkRivalEndsWithTheResult()
     {
-        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 60\ntree ViewPVPResult/content/name",
-            GameProcess.Veteran(20));
-        Assert.Contains("onGameStart", output);
+        // The default seed's track: jump the low barriers, keep to the right lane, roll under the gates.
+        string dodge = "";
+        string[] plan = "12.333 up 6.233 right 16.783 down 3.25 up 14.533 up 10.483 down 13.2 down 3.25 up 13.867 up".Split(' ');
+        for (int i = 0; i < plan.Length; i += 2) dodge += "wait " + plan[i] + "\nswipe " + plan[i + 1] + "\n";
+        PvpAgainstTheMatchSdkRival(dodge, "win", true);
+        PvpAgainstTheMatchSdkRival("", "loss", false);   // no dodging: the hero crashes early
+    }
+
+    /// <summary>Plays a PVP race; the last scores sent and received decide, and the result shows them.</summary>
+    static void PvpAgainstTheMatchSdkRival(string play, string shown, bool won)
+    {
+        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\n" + play
+            + "wait 120\ntree ViewPVPResult/content", GameProcess.Veteran(20));
         Assert.Contains("label_p2 \"Swift Fox\"", output);
         Assert.Contains("Recv gameover from Rival", output);
+        int mine = int.Parse(Regex.Match(output, "sendMsg:\\{[^}]*\"s\":(\\d+)", RegexOptions.RightToLeft).Groups[1].Value);
+        int rival = int.Parse(Regex.Match(output, "from 20002:\\{\"t\":1,\"s\":(\\d+)", RegexOptions.RightToLeft).Groups[1].Value);
+        Assert.Equal(won, mine > rival);
+        Assert.Matches("\\s" + shown + "\\s+score\\s+p1\\s+score \"" + mine + "\"\\s+p2\\s+score \"" + rival + "\"", output);
     }
 
     [Fact]
