@@ -183,11 +183,9 @@ public class RunTests
     [Fact]
     public void PvpAgainstTheMatchSdkRivalEndsWithTheResult()
     {
-        // The default seed's track: jump the low barriers, keep to the right lane, roll under the gates.
-        string dodge = "";
-        string[] plan = "12.333 up 6.233 right 16.783 down 3.25 up 14.533 up 10.483 down 13.2 down 3.25 up 13.867 up".Split(' ');
-        for (int i = 0; i < plan.Length; i += 2) dodge += "wait " + plan[i] + "\nswipe " + plan[i + 1] + "\n";
-        PvpAgainstTheMatchSdkRival(dodge, "win", true);
+        // The shadow hero's own keys on the track of UNITY_SEED=5.
+        PvpAgainstTheMatchSdkRival("wait 3\n" + Keys("258W 318S 124D 72W 48A 134A 72W 58S 38D 24D 62A 248W 58S 64A 82D 134A 92S 48D 68W 154S 48W 262A 72W 38D 38S 64D "
+            + "82A 128S 98W 284A 72W 58S 38D 24D 62A 154D 92W 44A 12A 68D"), "win", true);
         PvpAgainstTheMatchSdkRival("", "loss", false);   // no dodging: the hero crashes early
     }
 
@@ -195,7 +193,7 @@ public class RunTests
     static void PvpAgainstTheMatchSdkRival(string play, string shown, bool won)
     {
         string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\n" + play
-            + "wait 120\ntree ViewPVPResult/content", GameProcess.Veteran(20));
+            + "wait 120\ntree ViewPVPResult/content", GameProcess.Veteran(20), null, null, "UNITY_SEED=5");
         Assert.Contains("label_p2 \"Swift Fox\"", output);
         Assert.Contains("Recv gameover from Rival", output);
         int mine = int.Parse(Regex.Match(output, "sendMsg:\\{[^}]*\"s\":(\\d+)", RegexOptions.RightToLeft).Groups[1].Value);
@@ -231,11 +229,9 @@ public class RunTests
     [Fact]
     public void PvpRaceThePlayerFinishesAgainstTheAiEndsInTheResult()
     {
-        // The shadow hero's own keys on the track of UNITY_SEED=5, each after its number of frames.
-        string race = "";
-        foreach (string key in ("233A 82D 68S 198S 98W 304A 72W 38D 38S 64D 82A 128S 98W 284A 72W 58S 38D 24D 62A 154D 92W 44A 12A 68D 214D 112W 48A "
-            + "68S 184A 72W 38D 38S 64D 82A 128S 124D 72W 48A 168S 98W").Split(' '))
-            race += "wait " + (int.Parse(key.Substring(0, key.Length - 1)) / 30f).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\nkey " + key[^1] + "\n";
+        // The shadow hero's own keys on the track of UNITY_SEED=5.
+        string race = Keys("233A 82D 68S 198S 98W 304A 72W 38D 38S 64D 82A 128S 98W 284A 72W 58S 38D 24D 62A 154D 92W 44A 12A 68D 214D 112W 48A "
+            + "68S 184A 72W 38D 38S 64D 82A 128S 124D 72W 48A 168S 98W");
         string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 12\n" + race
             + "wait 30\ntree ViewPVPResult/content\nclick ViewPVPResult/content/btn_ok\nwait 1",
             GameProcess.Veteran(20, "HeroData={\"0\":[1,25,10,10,10]}"), null, null, "MATCHSDK_NO_RIVAL=1 UNITY_SEED=5");
@@ -243,6 +239,15 @@ public class RunTests
         string result = PlayerSave.After(output, "tree ViewPVPResult/content");
         Assert.True(PlayerSave.Number(result, "score") > 0);
         Assert.Contains("label_p2", result);
+    }
+
+    /// <summary>Key presses, each after its number of frames, e.g. "30A 15W".</summary>
+    static string Keys(string plan)
+    {
+        string script = "";
+        foreach (string key in plan.Split(' '))
+            script += "wait " + (int.Parse(key.Substring(0, key.Length - 1)) / 30f).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\nkey " + key[^1] + "\n";
+        return script;
     }
 
     static void CopyTree(string from, string to)
