@@ -116,11 +116,6 @@ public class ButtonEffect : MonoBehaviour
     /// <param name="playSize">大小</param>
     /// <param name="playPos">位置</param>
     /// <param name="playSpeed">速度</param>
-    public void Play(EffectType playType)
-    {
-        Play(playType, size, start_pos, speed, radious);
-    }
-
     public void Play(EffectType playType, Vector2 playSize, Vector3 playPos, float playSpeed, float radius = 50)
     {
         if (effectTrans == null)
@@ -148,6 +143,11 @@ public class ButtonEffect : MonoBehaviour
         {
             Hexagon();
         }
+    }
+
+    public void Play(EffectType playType)
+    {
+        Play(playType, size, start_pos, speed, radious);
     }
     /// <summary>
     /// 初始化

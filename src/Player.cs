@@ -17,7 +17,6 @@ public class Player
     private static int coin;
     private static int diamond;
     private static int phy;
-    private static int totalMeters;
 
     public static int Coin
     {
@@ -34,17 +33,11 @@ public class Player
         get { return phy; }
     }
 
-    public static int TotalMeters
-    {
-        get { return totalMeters; }
-    }
-
     public static void Init()
     {
         coin = DataHelper.LoadInt("coin", 1000);
         diamond = DataHelper.LoadInt("diamond", 10);
         phy = DataHelper.LoadInt("phy", MaxPhy);
-        totalMeters = DataHelper.LoadInt("totalMeters", 0);
         DataProp.Init();
         DataShop.Init();
         DataTask.Init();
@@ -122,8 +115,6 @@ public class Player
 
     public static void ModifyTotalMeters(int value)
     {
-        totalMeters += value;
-        DataHelper.Save("totalMeters", totalMeters);
         DataMayDay.CheckRunTask(value);
     }
 }

@@ -1,5 +1,5 @@
-// Menu jobs played through run/: back key and stamina (job 2), save and load (3), lucky wheel (7),
-// settings (8), nickname (9), local ranking (10), customer view and message box (14).
+// Menu jobs played through run/: back key, stamina, pause and resume (job 2), save and load (3),
+// lucky wheel (7), settings (8), nickname (9), local ranking (10), customer view and message box (14).
 using System;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -30,6 +30,21 @@ public class MenuTests
         string late = Returning(("phy", "20"), ("quitTime", Time(DateTime.Now.AddHours(-3))));
         Assert.Equal(23, Number(GameProcess.Play("wait 5\ntree ViewTitle/top/phy", soon), "label"));
         Assert.Equal(30, Number(GameProcess.Play("wait 5\ntree ViewTitle/top/phy", late), "label"));
+    }
+
+    [Fact]
+    public void PauseStoresTheLeaveTimeAndResumeGivesBackStamina()
+    {
+        // Left an hour ago: a run costs 1 of the 30; resuming gives it back, unless a pause just stored the leave time.
+        string play = "wait 5\nclick ViewHome/bottom/btn_enter_pass\nwait 2\nclick ViewMap/scroll/viewPort/contentNormal/point/point_1\nwait 1\n"
+            + "click ViewReady/right/btn_start\nwait 3\n";
+        string resumed = Returning(("targetLevID", "1"), ("quitTime", Time(DateTime.Now.AddHours(-1))));
+        string paused = Returning(("targetLevID", "1"), ("quitTime", Time(DateTime.Now.AddHours(-1))));
+        string output = GameProcess.Play(play + "resume", resumed) + GameProcess.Play(play + "pause\nresume", paused);
+        Assert.Equal("30", Read(resumed)["phy"]);
+        Assert.Equal("29", Read(paused)["phy"]);
+        Assert.Contains("[umeng] pause", output);
+        Assert.Contains("[umeng] resume", output);
     }
 
     [Fact]

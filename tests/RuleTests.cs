@@ -118,20 +118,4 @@ public class RuleTests
         Engine.Run(0.2f);
         Assert.True(loaded);
     }
-
-    [Fact]
-    public void PauseStoresTheLeaveTimeAndResumeGivesBackStamina()
-    {
-        GameObject host = new GameObject("Main");
-        host.SetActive(false);
-        Main main = host.AddComponent<Main>();
-        System.Reflection.MethodInfo pause = typeof(Main).GetMethod("OnApplicationPause", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-        pause.Invoke(main, new object[] { true });
-        Assert.True((DateTime.Now - DataHelper.LoadDateTime("quitTime")).TotalSeconds < 5);
-
-        Player.ModifyPhy(10 - Player.Phy);
-        DataHelper.Save("quitTime", DateTime.Now.AddMinutes(-31));
-        pause.Invoke(main, new object[] { false });
-        Assert.Equal(16, Player.Phy);
-    }
 }

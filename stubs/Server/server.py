@@ -131,36 +131,17 @@ class Handler(BaseHTTPRequestHandler):
     protocol_version = "HTTP/1.1"
     server_version = "StubServer/1.0"
 
-    def read_body(self):
-        if "chunked" in self.headers.get("Transfer-Encoding", "").lower():
-            data = b""
-            while True:
-                size = int(self.rfile.readline().split(b";")[0].strip() or b"0", 16)
-                if size == 0:
-                    while self.rfile.readline().strip():  # trailers up to the blank line
-                        pass
-                    return data
-                data += self.rfile.read(size)
-                self.rfile.readline()
-        length = to_int(self.headers.get("Content-Length"), 0)
-        return self.rfile.read(length) if length > 0 else b""
-
     def handle_request(self):
-        body = self.read_body()
+        length = to_int(self.headers.get("Content-Length"), 0)
+        body = self.rfile.read(length) if length > 0 else b""
         url = urlsplit(self.path)
         host = url.hostname or (self.headers.get("Host", "").rsplit(":", 1)[0])
         host = host.lower().strip("[]")
         query = parse_qs(url.query, keep_blank_values=True)
-        form = {}
-        if body and "multipart" not in self.headers.get("Content-Type", ""):
-            form = parse_qs(body.decode("utf-8", "replace"), keep_blank_values=True)
+        form = parse_qs(body.decode("utf-8", "replace"), keep_blank_values=True)
         for hosts, suffix, handler in ROUTES:
             if host in hosts and url.path.endswith(suffix):
-                try:
-                    status, obj = handler(form, query)
-                except Exception as e:  # bad data file etc.: answer, and keep serving
-                    self.log_error("handler error: %r", e)
-                    status, obj = 500, {"error": "internal error"}
+                status, obj = handler(form, query)
                 break
         else:
             status, obj = 404, {"error": "not found", "host": host, "path": url.path}
@@ -172,10 +153,9 @@ class Handler(BaseHTTPRequestHandler):
         self.send_header("Content-Type", "application/json; charset=utf-8")
         self.send_header("Content-Length", str(len(data)))
         self.end_headers()
-        if self.command != "HEAD":
-            self.wfile.write(data)
+        self.wfile.write(data)
 
-    do_GET = do_POST = do_HEAD = handle_request
+    do_GET = do_POST = handle_request
 
 
 def main():

@@ -35,10 +35,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public string state { get; private set; } = string.Empty;
-
-        public void Play(string stateName) { state = stateName; }
-        public void SetTrigger(string triggerName) { state = triggerName; }
+        public void Play(string stateName) { }
+        public void SetTrigger(string triggerName) { }
     }
 
     public class AudioSource : Behaviour

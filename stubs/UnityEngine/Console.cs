@@ -1,5 +1,6 @@
 // Stand-in for the phone's screen and fingers: the host's typed commands (wait, click, press,
-// release, type, key, swipe, tap, tree, quit), each echoed, acting through the engine stand-in.
+// release, type, key, swipe, tap, tree, pause, resume, quit), each echoed, acting through the
+// engine stand-in.
 using System;
 using System.Globalization;
 using System.Text;
@@ -64,11 +65,13 @@ namespace UnityEngine
                 case "tree":
                     Console.Write(Tree(arg));
                     break;
+                case "pause": Engine.Pause(true); break;
+                case "resume": Engine.Pause(false); break;
                 case "quit":
                     Engine.Quit();
                     break;
                 default:
-                    Console.WriteLine("commands: wait <seconds>, click|press|release <path>, type <path> <text>, key <KeyCode>, swipe left|right|up|down, tap, tree [path], quit");
+                    Console.WriteLine("commands: wait <seconds>, click|press|release <path>, type <path> <text>, key <KeyCode>, swipe left|right|up|down, tap, tree [path], pause, resume, quit");
                     break;
             }
             return !Engine.QuitRequested;

@@ -19,7 +19,6 @@ namespace UnityEngine
         internal static readonly List<Action> frameHooks = new List<Action>();
         static readonly List<(int frame, Action act)> scheduled = new List<(int, Action)>();
 
-        public static int ExceptionCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
         /// <summary>A setting from the environment, or the default.</summary>
@@ -82,7 +81,6 @@ namespace UnityEngine
 
         internal static void LogException(Exception e)
         {
-            ExceptionCount++;
             string where = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim() ?? "";
             Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message.Split('\n')[0].Trim() + " " + where);
         }
@@ -205,9 +203,6 @@ namespace UnityEngine
             File.WriteAllText(FilePath, json);
         }
 
-        /// <summary>Forgets what was read, so the next access reads the file again (a new start of the game).</summary>
-        public static void Reload() { strings = null; }
-
         public static void SetString(string key, string value) { Load(); strings[key] = value; Save(); }
         public static string GetString(string key, string defaultValue = "") { Load(); return strings.TryGetValue(key, out string v) ? v : defaultValue; }
         public static int GetInt(string key, int defaultValue = 0) { Load(); return ints.TryGetValue(key, out int v) ? v : defaultValue; }
@@ -216,7 +211,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
-        public byte[] bytes { get; internal set; }
     }
 
     public class Sprite : Object { }
@@ -253,7 +247,7 @@ namespace UnityEngine
 
         public static string Root
         {
-            get { return Engine.Setting("UNITY_RESOURCES", Path.Combine(AppContext.BaseDirectory, "Resources")); }
+            get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }
 
         static string FindFile(string path)
@@ -275,8 +269,7 @@ namespace UnityEngine
             {
                 string file = FindFile(path);
                 if (file == null) return null;
-                byte[] bytes = File.ReadAllBytes(file);
-                return new TextAsset { name = Path.GetFileNameWithoutExtension(file), bytes = bytes, text = new UTF8Encoding(false).GetString(bytes).TrimStart('\uFEFF') };
+                return new TextAsset { name = Path.GetFileNameWithoutExtension(file), text = new UTF8Encoding(false).GetString(File.ReadAllBytes(file)).TrimStart('\uFEFF') };
             }
             string key = type.Name + ":" + path;
             if (cache.TryGetValue(key, out Object hit)) return hit;

@@ -1,7 +1,8 @@
 // Stand-in for the phone and the network under the Unity engine: AndroidJavaClass and
 // AndroidJavaObject answer the Java methods the game calls with plain values (billing's Buy always
-// answers unpaid through UnitySendMessage to "Native"), and WWW, WWWForm and UnityWebRequest make
-// real HTTP requests with .NET's HttpClient, which honours the http_proxy setting.
+// answers unpaid through UnitySendMessage to "Native"), and WWW and WWWForm make real HTTP requests
+// with .NET's HttpClient, which honours the http_proxy setting (UnityWebRequest is only a name the
+// game's usings need).
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -84,7 +85,7 @@ namespace UnityEngine
     }
 
     /// <summary>A coroutine that yields it resumes on the next frame with the answer in hand.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<(string text, string error)> request;
@@ -121,7 +122,6 @@ namespace UnityEngine
 
         public string text { get { return isDone ? request.Result.text : null; } }
         public string error { get { return isDone ? request.Result.error : null; } }
-        public void Dispose() { }
     }
 }
 
