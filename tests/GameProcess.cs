@@ -45,10 +45,10 @@ static class GameProcess
     }
 
     /// <summary>Runs the script (one command a line) and returns everything the game printed; a
-    /// script error logged by the engine fails the test unless the program runs without a part.</summary>
-    public static string Play(string script, string save = null, string proxy = null, string programDir = null, string env = null)
+    /// script error logged by the engine fails the test.</summary>
+    public static string Play(string script, string save = null, string proxy = null, string env = null)
     {
-        ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(programDir ?? AppContext.BaseDirectory, "Run.dll"))
+        ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Run.dll"))
         {
             RedirectStandardInput = true,
             RedirectStandardOutput = true,
@@ -67,7 +67,7 @@ static class GameProcess
         string output = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
         errReader.Join();
-        if (programDir == null) Xunit.Assert.DoesNotContain("Exception:", output);
+        Xunit.Assert.DoesNotContain("Exception:", output);
         return output + err;
     }
 }

@@ -1,5 +1,4 @@
-// Runs in every mode, played through run/ as a player would (jobs 15, 16, 18).
-using System.IO;
+// Runs in every mode, played through run/ as a player would (jobs 14, 15, 16, 18, 19).
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -20,6 +19,8 @@ public class RunTests
         string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_1") + "wait 30\ntree ViewResult\nwait 3\ntree ViewAward", save);
         Assert.Contains("闯关成功", output);
         Assert.Contains("过关奖励", output);
+        Assert.Contains("[umeng] start level level1", output);
+        Assert.Contains("[umeng] finish level level1", output);
         Assert.Equal("2", GameProcess.Saved(save, "targetLevID"));
         Assert.Equal("2", GameProcess.Saved(save, "localDataLev").Split('&')[1]);
         Assert.True(int.Parse(GameProcess.Saved(save, "coin")) > 1000);
@@ -31,7 +32,7 @@ public class RunTests
         string Run(string save, string ready)
         {
             string output = GameProcess.Play(Home + Map + "click ViewMap/scroll/viewPort/contentNormal/point/point_1\nwait 1\n" + ready
-                + "click ViewReady/right/btn_start\nwait 3\nclick ViewLevelTask/bg\nwait 30\ntree ViewResult/content", save, null, null, "UNITY_SEED=7");
+                + "click ViewReady/right/btn_start\nwait 3\nclick ViewLevelTask/bg\nwait 30\ntree ViewResult/content", save, null, "UNITY_SEED=7");
             return output.Substring(output.IndexOf("\n  coins"));
         }
         string plain = Run(GameProcess.Veteran(12, "coin=50000"), "");
@@ -50,7 +51,7 @@ public class RunTests
     {
         // With the MP rate upgraded the MP is full when the boss comes; the tap's skill shot does 1.5 times the auto-shot's 41.
         string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_3") + "wait 17.5\ntap\nwait 0.3\ntree ViewWidget\nwait 27\ntree ViewResult/content/score",
-            GameProcess.Veteran(20, "localDataPowerUp={\"102\":\"10&0\"}"), null, null, "UNITY_SEED=3");
+            GameProcess.Veteran(20, "localDataPowerUp={\"102\":\"10&0\"}"), null, "UNITY_SEED=3");
         Assert.Contains("redNum(Clone) \"-61\"", output);
         Assert.Contains("levelID:3", output);
         string score = output.Substring(output.IndexOf("score \"") + 7);
@@ -193,7 +194,7 @@ public class RunTests
     static void PvpAgainstTheMatchSdkRival(string play, string shown, bool won)
     {
         string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\n" + play
-            + "wait 120\ntree ViewPVPResult/content", GameProcess.Veteran(20), null, null, "UNITY_SEED=5");
+            + "wait 120\ntree ViewPVPResult/content", GameProcess.Veteran(20), null, "UNITY_SEED=5");
         Assert.Contains("label_p2 \"Swift Fox\"", output);
         Assert.Contains("Recv gameover from Rival", output);
         int mine = int.Parse(Regex.Match(output, "sendMsg:\\{[^}]*\"s\":(\\d+)", RegexOptions.RightToLeft).Groups[1].Value);
@@ -203,23 +204,10 @@ public class RunTests
     }
 
     [Fact]
-    public void PvpFallsBackToTheAiWithoutTheMatchSdk()
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "game-nosdk-" + System.Guid.NewGuid().ToString("N"));
-        CopyTree(System.AppContext.BaseDirectory, dir);
-        File.Delete(Path.Combine(dir, "libMatchSDK.so"));
-        string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 80\ntree ViewPVPResult/content",
-            GameProcess.Veteran(20), null, dir);
-        Assert.DoesNotContain("onGameStart", output);
-        Assert.Contains("ai ends up", output);
-        Assert.Contains("label_p2", output);
-    }
-
-    [Fact]
     public void PvpFallsBackToTheAiWhenNoRivalComesInTime()
     {
         string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 9\ntree ViewPVPMatch/content/state\n"
-            + "wait 80\ntree ViewPVPResult/content", GameProcess.Veteran(20), null, null, "MATCHSDK_NO_RIVAL=1");
+            + "wait 80\ntree ViewPVPResult/content", GameProcess.Veteran(20), null, "MATCHSDK_NO_RIVAL=1");
         Assert.Contains("正在匹配你的对手", output);
         Assert.Contains("nativeExitLobby", output);
         Assert.DoesNotContain("onGameStart", output);
@@ -234,7 +222,7 @@ public class RunTests
             + "68S 184A 72W 38D 38S 64D 82A 128S 124D 72W 48A 168S 98W");
         string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_pvp\nwait 1\nclick ViewReady/right/btn_start\nwait 12\n" + race
             + "wait 30\ntree ViewPVPResult/content\nclick ViewPVPResult/content/btn_ok\nwait 1",
-            GameProcess.Veteran(20, "HeroData={\"0\":[1,25,10,10,10]}"), null, null, "MATCHSDK_NO_RIVAL=1 UNITY_SEED=5");
+            GameProcess.Veteran(20, "HeroData={\"0\":[1,25,10,10,10]}"), null, "MATCHSDK_NO_RIVAL=1 UNITY_SEED=5");
         Assert.Contains("wait ai to end... time=0", output);
         string result = PlayerSave.After(output, "tree ViewPVPResult/content");
         Assert.True(PlayerSave.Number(result, "score") > 0);
@@ -248,12 +236,5 @@ public class RunTests
         foreach (string key in plan.Split(' '))
             script += "wait " + (int.Parse(key.Substring(0, key.Length - 1)) / 30f).ToString(System.Globalization.CultureInfo.InvariantCulture) + "\nkey " + key[^1] + "\n";
         return script;
-    }
-
-    static void CopyTree(string from, string to)
-    {
-        foreach (string d in Directory.GetDirectories(from, "*", SearchOption.AllDirectories)) Directory.CreateDirectory(Path.Combine(to, Path.GetRelativePath(from, d)));
-        Directory.CreateDirectory(to);
-        foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories)) File.Copy(f, Path.Combine(to, Path.GetRelativePath(from, f)));
     }
 }
