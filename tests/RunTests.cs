@@ -88,7 +88,7 @@ public class RunTests
         string output = GameProcess.Play(Home + "click ViewHome/bottom/btn_enter_classic\nwait 1\nclick ViewReady/right/btn_start\nwait 3\n"
             + "click ViewTeamRelay/content/curTeam/2\nclick ViewTeamRelay/content/allHero/hero_3\ntree ViewGiftbag/content/GiftbagList\n"
             + "click ViewGiftbag/content/btn_close\nclick ViewTeamRelay/content/allHero/hero_2\n"
-            + "tree ViewTeamRelay/content/allHero/hero_2\nclick ViewTeamRelay/content/btn_start\nwait 240\ntree ViewGiftbag\nclick ViewGiftbag/content/btn_close\nwait 2\ntree ViewResultClassic", save);
+            + "tree ViewTeamRelay/content/allHero/hero_2\nclick ViewTeamRelay/content/btn_start\nwait 240\ntree ViewGiftbag\nclick ViewGiftbag/content/btn_close\nwait 2\ntree ViewResultClassic", save, null, "UNITY_SEED=1");
         Assert.Contains("DDXZ.And.V1.Role3", output);
         Assert.Contains("label \"出战中\"", output);
         Assert.Contains("HeroRelay:2", output);
