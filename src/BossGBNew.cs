@@ -224,6 +224,7 @@ public class BossGBNew : Monster
 
     override public void Recovery()
     {
+        isLazerEmitting = false;
         self.DOKill();
         StopAllCoroutines();
         for (int i = 0; i < oozeList.Count; i++)

@@ -94,6 +94,7 @@ public class BossGBNew1 : Monster
     IEnumerator AttackRunner()
     {
         yield return new WaitForSeconds(0.8f);
+        lazers.transform.Find("box").gameObject.SetActive(false);
         lazers.gameObject.SetActive(true);
         yield return new WaitForSeconds(0.3f);
         lazers.transform.Find("box").gameObject.SetActive(true);

@@ -113,17 +113,17 @@ public class ClassicController : GameController
     {
         if (isEnd) return;
         heroPosZ = (int)posZ;
-        // Only a new furthest whole position scores, so standing still or moving back earns
-        // nothing.
-        if (heroPosZ > prePosZ)
+        // Each new furthest whole position scores, however many a frame passes, so standing still
+        // or moving back earns nothing.
+        while (heroPosZ > prePosZ)
         {
-            prePosZ = heroPosZ;
+            prePosZ++;
             ScoreAdd(1);
             // Fraction through the current section: at posZ 1620 the bar shows 540/1080 = 0.5.
             ViewGame.UpdateRunBar((posZ % mapLength) / mapLength);
             // At multiples of 1080 the level rises, which also raises every later ScoreAdd through
             // CurLevelID.
-            if (heroPosZ % mapLength == 0)
+            if (prePosZ % mapLength == 0)
             {
                 GameAttribute.LevelHardUP();
                 HeroAgent.SpeedAdd();

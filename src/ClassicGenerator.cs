@@ -9,6 +9,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -287,7 +288,7 @@ public class ClassicGenerator
         for (int i = 0; i < commonList.Count; i++)
         {
             string[] row = commonList[i].ToString().Split('&');
-            commonEnvList.Add(new Env(row[0], float.Parse(row[1]), float.Parse(row[2]), int.Parse(row[3])));
+            commonEnvList.Add(new Env(row[0], float.Parse(row[1], CultureInfo.InvariantCulture), float.Parse(row[2], CultureInfo.InvariantCulture), int.Parse(row[3])));
         }
         Debug.Log(" commonEnvList:" + evnCommonCount + " fragmentEnv:" + evnFragmentNum);
     }

@@ -28,7 +28,7 @@ public class Coin : Unit
         if (isMove)
         {
             self.position = Vector3.MoveTowards(self.position, HeroAgent.heroPos, 20 * Time.deltaTime);
-            self.localScale = Vector3.Lerp(Vector3.one, Vector3.zero, 30 * Time.deltaTime);
+            self.localScale = Vector3.Lerp(self.localScale, Vector3.zero, 30 * Time.deltaTime);
         }
     }
 

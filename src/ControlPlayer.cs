@@ -7,6 +7,7 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ControlPlayer : MonoBehaviour {
 
@@ -81,7 +82,7 @@ public class ControlPlayer : MonoBehaviour {
                 if (t.Length > 1)
                 {
                     string[] arr = t.Split(new char[] { ',' });
-                    li.Add(new ControlData(float.Parse(arr[0]), arr[1]));
+                    li.Add(new ControlData(float.Parse(arr[0], CultureInfo.InvariantCulture), arr[1]));
                 }
             }
             dic[i] = li;
@@ -179,10 +180,10 @@ public class ControlPlayer : MonoBehaviour {
 				isReady = false;
 			}
 		}
-		// Death applies only when DieDistance was set above 0. Past that point the replay stops,
-		// and the hero dies only if a 2-unit forward ray from half a unit up hits a collider whose
-		// name contains obs.
-		if(dieDistance > 0) {
+		// Death applies only when DieDistance was set above 0, and only once. Past that point the
+		// replay stops, and the hero dies only if a 2-unit forward ray from half a unit up hits a
+		// collider whose name contains obs.
+		if(dieDistance > 0 && !isDie) {
 			if(this.transform.position.z > dieDistance) {
 				isReady = false;
 				// raycast to check if collide to obstacle

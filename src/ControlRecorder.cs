@@ -10,6 +10,7 @@ using UnityEngine;
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ControlRecorder
 {
@@ -42,7 +43,7 @@ public class ControlRecorder
         {
             for (int i = 0; i < data.Count; i++)
             {
-                sw.WriteLine(data[i].Z + "," + data[i].Key);
+                sw.WriteLine(data[i].Z.ToString(CultureInfo.InvariantCulture) + "," + data[i].Key);
             }
         }
         data.Clear();
@@ -83,7 +84,7 @@ public class ControlRecorder
                 string[] tmp = lines[i].Split(',');
                 // Each kept line must hold a number, a comma and a key, or the parse or tmp[1]
                 // throws.
-                data.Add(new ControlData(float.Parse(tmp[0]), tmp[1]));
+                data.Add(new ControlData(float.Parse(tmp[0], CultureInfo.InvariantCulture), tmp[1]));
             }
         }
         Debug.LogError("Data length" + data.Count);

@@ -34,6 +34,7 @@ public class FakePVPAI : PVPAI
     public override void StartMatch(UnityEngine.Events.UnityAction match_success, UnityEngine.Events.UnityAction match_fail)
     {
         random_time = UnityEngine.Random.Range(5f, 10f);
+        random_time_timer = 0;
         matchEnd = false;
         callback_fail = match_fail;
         callback_success = match_success;

@@ -199,7 +199,10 @@ public class Hero : MonoBehaviour
     void SkillAttack(Transform target, GameObject bullet)
     {
         if (!isRunning)
+        {
+            Destroy(bullet);
             return;
+        }
 
         Effect.Play("Skill_Exo", bullet.transform.position - new Vector3(0, 0, 0.3f));
         Destroy(bullet);
@@ -211,7 +214,10 @@ public class Hero : MonoBehaviour
     void Attack(Transform target, GameObject bullet)
     {
         if (!isRunning)
+        {
+            Destroy(bullet);
             return;
+        }
 
         if (target != null)
         {
@@ -421,6 +427,7 @@ public class Hero : MonoBehaviour
     {
         maxHp /= 2;
         hp /= 2;
+        birthHP /= 2;
 		ViewGame.HPCellReset();
         ViewGame.UpdateHP(hp, maxHp);
         mpRate /= 2;

@@ -5,6 +5,7 @@
  */
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class LevelFragment
 {
@@ -35,7 +36,7 @@ public class LevelFragment
             foreach (object item in (ArrayList)entry.Value)
             {
                 string[] tempStr = item.ToString().Split('&');
-                list.Add(new Obs(tempStr[0], int.Parse(tempStr[1]), float.Parse(tempStr[2]), float.Parse(tempStr[3]), int.Parse(tempStr[4])));
+                list.Add(new Obs(tempStr[0], int.Parse(tempStr[1]), float.Parse(tempStr[2], CultureInfo.InvariantCulture), float.Parse(tempStr[3], CultureInfo.InvariantCulture), int.Parse(tempStr[4])));
             }
             fragments[int.Parse(entry.Key.ToString())] = list;
         }

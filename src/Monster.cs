@@ -51,7 +51,7 @@ public class Monster : ColliderUnit
         }
         hp -= hurt;
         ViewWidget.PopRed(hurt, self.position + new Vector3(0, offestY, 0));
-        if (hp < 0)
+        if (hp <= 0)
         {
             isDie = true;
             Destroy();

@@ -36,6 +36,8 @@ public class MoveObstacle : ColliderUnit
             tweener.Kill();
         base.Reset();
         isMove = false;
+        DOTween.Kill(self.Find("day_light/l").GetComponent<Renderer>().material, true);
+        DOTween.Kill(self.Find("day_light/r").GetComponent<Renderer>().material, true);
         self.Find("day_light").gameObject.SetActive(false);
         self.Find("night_light").gameObject.SetActive(false);
     }

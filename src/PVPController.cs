@@ -128,6 +128,7 @@ public class PVPController : GameController
             {
                 End();
                 isEnd = true;
+                return;
             }
 
             // Once the shadow dies the exchange stops, so its score, kills and coins stay frozen

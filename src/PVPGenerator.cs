@@ -8,6 +8,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System;
 
 public class PVPGenerator
@@ -90,7 +91,7 @@ public class PVPGenerator
         for (int i = 0; i < arrayList1.Count; i++)
         {
             string[] tempStr = arrayList1[i].ToString().Split('&');
-            commonEnvList.Add(new Env(tempStr[0], float.Parse(tempStr[1]), float.Parse(tempStr[2]), int.Parse(tempStr[3])));
+            commonEnvList.Add(new Env(tempStr[0], float.Parse(tempStr[1], CultureInfo.InvariantCulture), float.Parse(tempStr[2], CultureInfo.InvariantCulture), int.Parse(tempStr[3])));
         }
 
         return mapLength;
@@ -185,6 +186,7 @@ public class PVPGenerator
                 evnCommonIndex = 0;
 
                 canGeneratorEnv = false;
+                break;
             }
         }
     }

@@ -9,6 +9,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class PassGenerator
 {
@@ -104,7 +105,7 @@ public class PassGenerator
         for (int i = 0; i < arrayList.Count; i++)
         {
             string[] tempStr = arrayList[i].ToString().Split('&');
-            obsList.Add(new Obs(tempStr[0], int.Parse(tempStr[1]), float.Parse(tempStr[2]), float.Parse(tempStr[3]), int.Parse(tempStr[4])));
+            obsList.Add(new Obs(tempStr[0], int.Parse(tempStr[1]), float.Parse(tempStr[2], CultureInfo.InvariantCulture), float.Parse(tempStr[3], CultureInfo.InvariantCulture), int.Parse(tempStr[4])));
         }
 
         // Obstacles per tile, with +1 so the whole list is used before the level ends: 95
@@ -121,7 +122,7 @@ public class PassGenerator
         for (int i = 0; i < arrayList1.Count; i++)
         {
             string[] tempStr = arrayList1[i].ToString().Split('&');
-            commonEnvList.Add(new Env(tempStr[0], float.Parse(tempStr[1]), float.Parse(tempStr[2]), int.Parse(tempStr[3])));
+            commonEnvList.Add(new Env(tempStr[0], float.Parse(tempStr[1], CultureInfo.InvariantCulture), float.Parse(tempStr[2], CultureInfo.InvariantCulture), int.Parse(tempStr[3])));
         }
 
         Debug.Log("obsList:" + obsList.Count + " fragmentNum:" + obsFragmentNum + " commonEnvList:" + evnCommonCount + " fragmentEnv:" + evnFragmentNum);
@@ -221,6 +222,7 @@ public class PassGenerator
 
 
                 canGeneratorEnv = false;
+                break;
             }
         }
             

@@ -78,9 +78,9 @@ public class DoubleScore : PowerProp
 
     public override void OnAdd()
     {
-        GameObject effect = Effect.GetEffectObj("PowerUp_" + id);
-        effect.transform.SetParent(HeroAgent.tran);
-        effect.transform.localPosition = new Vector3(0, 2, 0);
+        effectObj = Effect.GetEffectObj("PowerUp_" + id);
+        effectObj.transform.SetParent(HeroAgent.tran);
+        effectObj.transform.localPosition = new Vector3(0, 2, 0);
 
         GameAttribute.curController.SetScoreRate(2);
     }

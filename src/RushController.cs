@@ -59,6 +59,8 @@ public class RushController : GameController
         mapLength = int.Parse(temp[0]) * 10;
 
         reachOneStar = reachTwoStar = reachThreeStar = isEnd = false;
+        inGuide = false;
+        curKeyIndex = 0;
 
         //增加终点
         GameObject endOBJ = ObjectPool.GetSpeObj("env_190");

@@ -16,7 +16,8 @@ public class RunTests
     public void PassLevelIsWonWithStarsAndRewardsAndOpensTheNextLevel()
     {
         string save = GameProcess.Veteran(1);
-        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_1") + "wait 30\ntree ViewResult\nwait 3\ntree ViewAward", save);
+        // On a phone set to French, whose decimal mark is a comma: the level's "0.5" heights still read.
+        string output = GameProcess.Play(Home + Map + Start("contentNormal/point/point_1") + "wait 30\ntree ViewResult\nwait 3\ntree ViewAward", save, null, "LC_ALL=fr_FR.UTF-8");
         Assert.Contains("闯关成功", output);
         Assert.Contains("过关奖励", output);
         Assert.Contains("[umeng] start level level1", output);
@@ -32,7 +33,7 @@ public class RunTests
         string Run(string save, string ready)
         {
             string output = GameProcess.Play(Home + Map + "click ViewMap/scroll/viewPort/contentNormal/point/point_1\nwait 1\n" + ready
-                + "click ViewReady/right/btn_start\nwait 3\nclick ViewLevelTask/bg\nwait 30\ntree ViewResult/content", save, null, "UNITY_SEED=7");
+                + "click ViewReady/right/btn_start\nwait 3\nclick ViewLevelTask/bg\nwait 30\ntree ViewResult/content\ntree Hero_0(Clone)", save, null, "UNITY_SEED=7");
             return output.Substring(output.IndexOf("\n  coins"));
         }
         string plain = Run(GameProcess.Veteran(12, "coin=50000"), "");
@@ -44,6 +45,8 @@ public class RunTests
         Assert.Equal(2 * PlayerSave.Number(plain, "value"), PlayerSave.Number(items, "value"));
         Assert.Contains("\"202\":\"0&0\"", GameProcess.Saved(save, "localDataPowerUp"));
         Assert.Contains("\"303\":\"0&0\"", GameProcess.Saved(save, "localDataPowerUp"));
+        Assert.Contains("Hero_0(Clone)", items);
+        Assert.DoesNotContain("PowerUp_202", items);   // the double score effect goes when it ends
     }
 
     [Fact]
@@ -56,6 +59,21 @@ public class RunTests
         Assert.Contains("levelID:3", output);
         string score = output.Substring(output.IndexOf("score \"") + 7);
         Assert.True(int.Parse(score.Substring(0, score.IndexOf('"'))) > 3000 * 1.15 * 3);
+    }
+
+    [Fact]
+    public void BossLaserLeftMidBurstDoesNotHurtTheHeroWhenTheBossComesAgain()
+    {
+        // Seed 1: the boss's lasers are on the hero's lane 19 s in; the run is left then and played again.
+        string level = Start("contentNormal/point/point_9");
+        string output = GameProcess.Play(Home + Map + level + "wait 19.05\ntree monster_301/lazers\nclick ViewGame/top_left/btn_pause\n"
+            + "click ViewGame/dialogs/pause_dialog/btn_quit\nwait 2\n" + level + "wait 16.5\ntree monster_301\ntree ViewWidget/container",
+            GameProcess.Veteran(20, "localDataPowerUp={\"100\":\"10&0\"}"), null, "UNITY_SEED=1");
+        Assert.Contains("> tree monster_301/lazers\nlazers", output);
+        Assert.Contains("> tree monster_301\nmonster_301", output);
+        string hurt = PlayerSave.After(output, "tree ViewWidget/container");
+        Assert.StartsWith("container", hurt);
+        Assert.DoesNotContain("\"-50\"", hurt);
     }
 
     [Fact]
