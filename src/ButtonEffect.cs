@@ -20,8 +20,8 @@ public class ButtonEffect : MonoBehaviour
         Hexagon
     }
     /// <summary>
-    /// Read by Assemble when the particle is first built, and only the Circle branch there creates
-    /// rotateCenter, which Circle() rotates.
+    /// Read by Assemble when the particle is built, and again when Play switches to or from Circle;
+    /// only the Circle branch there creates rotateCenter, which Circle() rotates.
     /// </summary>
     public EffectType type;
     /// <summary>
@@ -45,7 +45,7 @@ public class ButtonEffect : MonoBehaviour
 
     void Assemble()
     {
-        GameObject obj = Effect.GetEffectObj("ButtonEffectParticle");
+        GameObject obj = effectTrans == null ? Effect.GetEffectObj("ButtonEffectParticle") : effectTrans.gameObject;
         obj.name = "ButtonEffectParticle";
         effectTrans = obj.transform;
         if (type == EffectType.Square)
@@ -118,15 +118,17 @@ public class ButtonEffect : MonoBehaviour
     /// <param name="playSpeed">速度</param>
     public void Play(EffectType playType, Vector2 playSize, Vector3 playPos, float playSpeed, float radius = 50)
     {
-        if (effectTrans == null)
-        {
-            Assemble();
-        }
         type = playType;
         size = playSize;
         start_pos = playPos;
         speed = playSpeed;
         radious = radius;
+        // The particle hangs under rotateCenter only for the circle, so a switch to or from the
+        // circle parents it again.
+        if (effectTrans == null || (type == EffectType.Circle) != (effectTrans.parent == rotateCenter))
+        {
+            Assemble();
+        }
         // Old loops are killed before the new path starts, so two tweens never drive the particle
         // at once. TweenKill hides the particle, which is why it is shown again next.
         TweenKill();

@@ -62,6 +62,14 @@ public class ButtonNewEffect : MonoBehaviour {
     }
     void OnDisable()
     {
+        // Disabled before Start ran: there is no badge yet.
+        if (effectTrans == null)
+        {
+            return;
+        }
+        // The round stops so no further letter starts while hidden, and a later round may start.
+        DOTween.Kill(this);
+        isRunning = false;
         // Completing the tweens snaps the letters to their final position and scale before the
         // badge is hidden.
         N.DOKill(true);
@@ -79,6 +87,7 @@ public class ButtonNewEffect : MonoBehaviour {
         float oneTime = time * (1 - overlap);
         Sequence s= DOTween.Sequence();
         s.SetAutoKill();
+        s.SetTarget(this);
         s.AppendCallback(()=>{ AnimOneLetter(N, pn); });
         s.AppendInterval(oneTime);
         s.AppendCallback(()=>{ AnimOneLetter(E, pe); });
@@ -95,6 +104,8 @@ public class ButtonNewEffect : MonoBehaviour {
     {
         Sequence s = DOTween.Sequence();
         s.SetAutoKill();
+        // Targeted at the letter, so its DOKill in OnDisable finds the whole hop.
+        s.SetTarget(t);
         // The four steps take 0.35, 0.35, 0.15 and 0.15 of time, so one letter's animation lasts
         // exactly time. The letter rises 10 units and shifts 1 unit left.
         s.Append(t.DOLocalMove(p+new Vector3(-1,10,0), time * 0.35f));

@@ -76,8 +76,9 @@ public class ImageEffect1 : MonoBehaviour
 
         // Both objects grow to _scaleTo over 8/_speed (0.4 s at 20). Root then shrinks back over
         // 0.2 s while the copy swells to _shadowScaleTo and fades out over 0.3 s. Root then bumps
-        // halfway (1.1 for 1.2) and back, 0.1 s each. The start is delayed by _pulseTime -
-        // 16/_speed, which is 1.2 s with the defaults.
+        // halfway (1.1 for 1.2) and back, 0.1 s each, ending at 18/_speed. The start is delayed
+        // by _pulseTime - 18/_speed, which is 1.1 s with the defaults, so the pulse ends before the
+        // next one is built.
         sequence.SetAutoKill()
             .Append(transform.DOScale(_scaleTo, 8f / _speed))
             .Join(copy.DOScale(_scaleTo, 8f / _speed))
@@ -87,7 +88,7 @@ public class ImageEffect1 : MonoBehaviour
             .Append(transform.DOScale((_scaleTo - 1) * 0.5f + 1, 2f / _speed))
             .Append(transform.DOScale(1, 2f / _speed))
             .SetLoops(-1, LoopType.Restart)
-            .SetDelay(_pulseTime - 16f / _speed);
+            .SetDelay(_pulseTime - 18f / _speed);
     }
 
     void OnEnable()

@@ -17,6 +17,7 @@ public class ViewGuide {
     private static Text text;
     private static GameObject btnNext;
     static Vector3 origin_pos;
+    static int origin_index;
     static int curStepIndex;
     static Guide curGuide;
     public static bool IsGuideOpen=true;
@@ -165,6 +166,7 @@ public class ViewGuide {
 
             curBtn = targetBtn;
             origin_pos = curBtn.localPosition;
+            origin_index = curBtn.GetSiblingIndex();
             btn_parent = curBtn.parent;
             curBtn.SetParent(btn_root);
             curBtn.SetSiblingIndex(0);
@@ -193,6 +195,7 @@ public class ViewGuide {
         if (curBtn != null) {
             curBtn.GetComponentInChildren<Button>().onClick.RemoveListener(NextStep);
             curBtn.SetParent(btn_parent);
+            curBtn.SetSiblingIndex(origin_index);
             curBtn.localPosition = origin_pos;
             curBtn.localScale = Vector3.one;
             curBtn = null;

@@ -41,7 +41,7 @@ public class ViewLevelTask
 
 	private static void BuyPack()
 	{
-		DataShop.Buy("DDXZ.And.V1.GiftPack3", 0, () => SimpleClose());
+		DataShop.Buy("DDXZ.And.V1.GiftPack3", 0, () => Close());
 	}
 	
 	public static void Open(bool isInGame = true, UnityEngine.Events.UnityAction call = null)
@@ -100,10 +100,7 @@ public class ViewLevelTask
 			price.SetActive(false);
 		}
 
-		if (call != null)
-		{
-			callBack = call;
-		}
+		callBack = call;
 	}
 
 	public static void SimpleClose()

@@ -230,8 +230,8 @@ public class ViewNameBox
                 // rejects the name when it appears anywhere inside it, not only as a whole word.
                 // Entries are tried in array order and the first hit ends the loop, so the result
                 // depends only on which entries exist, not on their order. Each entry is lowercased
-                // like the name, so upper-case entries such as "GM" match too.
-                if (strNameChk.Contains(s_aProfanities[i].ToLower()))
+                // and stripped of spaces like the name, so entries such as "GM" or "fa lun" match too.
+                if (strNameChk.Contains(s_aProfanities[i].ToLower().Replace(" ", string.Empty)))
                 {
                     // Early exit on the first matching entry; any one match is enough to reject.
                     return false;

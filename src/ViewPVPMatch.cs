@@ -27,7 +27,8 @@ public class ViewPVPMatch
         content = panel.transform.Find("content").gameObject;
 
         btn_cancel = content.transform.Find("btn_cancel").GetComponent<Button>();
-        btn_cancel.onClick.AddListener(Close);
+        // A cancel after the match was found leaves the match as one before it.
+        btn_cancel.onClick.AddListener(() => { isMatched = false; Close(); });
         state = content.transform.Find("state/label").GetComponent<Text>();
 
 
@@ -120,7 +121,7 @@ public class ViewPVPMatch
         Debug.LogError("name=" + playerName + ",heroid=" + pvpAI.rival_heroid);
         yield return new WaitForSeconds(1);
         state.text = "匹配成功！开始对战...";
-        CoroutineRunner.StartCoroutineRunner(delayStart());
+        startCoroutine = CoroutineRunner.StartCoroutineRunner(delayStart());
 
         Debug.Log("p2.sprite.name=" + p2.sprite.name);
         heroId = int.Parse(p2.sprite.name) - 1000;
@@ -137,7 +138,7 @@ public class ViewPVPMatch
         
 
         content.transform.Find("Hero/hero_p2/name").GetComponent<Text>().text = playerName;
-        CoroutineRunner.StartCoroutineRunner(delayStart());
+        startCoroutine = CoroutineRunner.StartCoroutineRunner(delayStart());
         heroId = int.Parse(p2.sprite.name) - 1000;
         vs.localScale = new Vector3(4, 4, 1);
         vs.DOScale(Vector3.one, 0.3f);
@@ -173,6 +174,7 @@ public class ViewPVPMatch
     {
         panel.SetActive(false);
         CoroutineRunner.StopRunner(rollCoroutine);
+        CoroutineRunner.StopRunner(startCoroutine);
         RollStop();
         if (!isMatched)
         {
@@ -207,5 +209,6 @@ public class ViewPVPMatch
     public static PVPMode pvpMode;
 
     static Coroutine rollCoroutine;
+    static Coroutine startCoroutine;
 
 }

@@ -76,8 +76,8 @@ public class ViewPVPResult
             Init();
         }
         panel.SetActive(true);
-        content.transform.Find("title/text").GetComponent<Text>().text = "上局结算";
         ShowResult();
+        content.transform.Find("title/text").GetComponent<Text>().text = "上局结算";
     }
 
 
@@ -161,7 +161,7 @@ public class ViewPVPResult
 
         content.transform.Find("name/win").gameObject.SetActive(false);
         content.transform.Find("name/loss").gameObject.SetActive(false);
-        if (s_p1 > s_p2)
+        if (s_p1 >= s_p2)
         {
             //reward
             content.transform.Find("reward/reward2").gameObject.SetActive(true);

@@ -70,6 +70,10 @@ public class ViewRank {
 		tf.Find ("kill").GetComponent<Text>().text = self.kills + string.Empty;
 		tf.Find ("score").GetComponent<Text>().text = self.score + string.Empty;
 
+		tf.Find ("rank/rank_one").gameObject.SetActive (false);
+		tf.Find ("rank/rank_two").gameObject.SetActive (false);
+		tf.Find ("rank/rank_three").gameObject.SetActive (false);
+		tf.Find ("rank/rank").gameObject.SetActive (false);
 		switch (self.rank) {
 		case 1:
 			tf.Find ("rank/rank_one").gameObject.SetActive (true);

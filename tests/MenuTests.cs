@@ -129,11 +129,13 @@ public class MenuTests
             + "click " + box + "btn_sieve\ntree " + box + "input_area\n"
             + "type " + box + "input_area ab\nclick " + box + "btn_confirm\ntree ViewMsg/content/msg\nclick ViewMsg/content/btn_confirm\n"
             + "type " + box + "input_area GMadmin99\nclick " + box + "btn_confirm\ntree ViewMsg/content/msg\nclick ViewMsg/content/btn_confirm\n"
+            + "type " + box + "input_area Free Tibet\nclick " + box + "btn_confirm\ntree ViewMsg/content/msg\nclick ViewMsg/content/btn_confirm\n"
             + "tree ViewNameBox\ntype " + box + "input_area 跑酷高手\nclick " + box + "btn_confirm\ntree ViewNameBox", save);
 
         Assert.Matches("\\[input \"\\S+\"\\]", After(output, "tree " + box + "input_area"));
         Assert.Contains("\"昵称不可用，请换一个\"", After(output, "tree ViewMsg/content/msg", 1));
         Assert.Contains("\"昵称不可用，请换一个\"", After(output, "tree ViewMsg/content/msg", 2));
+        Assert.Contains("\"昵称不可用，请换一个\"", After(output, "tree ViewMsg/content/msg", 3));
         Assert.Contains("input_area [input \"\"]", After(output, "tree ViewNameBox", 1));
         Assert.Contains("no active object", After(output, "tree ViewNameBox", 2));
         Assert.Equal("跑酷高手", Read(save)["nickName"]);

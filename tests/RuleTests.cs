@@ -108,6 +108,35 @@ public class RuleTests
     }
 
     [Fact]
+    public void ButtonEffectCirclesAButtonItWasAddedToWithTheDefaultSquare()
+    {
+        GameObject button = new GameObject("button");
+        ButtonEffect.Add(button).Play(ButtonEffect.EffectType.Circle);
+        Engine.Run(0.1f);
+        Assert.True(button.transform.Find("rotateCenter/ButtonEffectParticle").gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LevelTaskGiftPackPaidBeforeARunLetsTheRunGoOn()
+    {
+        ViewRoot.Init();
+        DataLevel.InitData();
+        DataLevel.SetCurrentData(DataLevelNormal.Instance);
+        GameAttribute.SetCurLevelID(1);
+        DataShop.Init();
+        new GameObject("Native").AddComponent<AndroidInterface>();
+        bool goesOn = false;
+        ViewLevelTask.Open(true, () => goesOn = true);
+        ViewRoot.GetTransformByPath("ViewLevelTask/content/buy").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+        // The billing stand-in answers unpaid; here the phone answers paid.
+        AndroidInterface.Instance.BuyCallback("{\"pid\":\"DDXZ.And.V1.GiftPack3\",\"state\":0}");
+        float scale = Time.timeScale;
+        Time.timeScale = 1;
+        Assert.Equal(1, scale);
+        Assert.True(goesOn);
+    }
+
+    [Fact]
     public void TestSceneLoadsTheGameSceneAfterOneSecond()
     {
         bool loaded = false;

@@ -1,6 +1,6 @@
 // Stand-in for DOTween's shortcut and settings extensions: the DO... tweens on transforms, UI
 // graphics, materials and the camera, and the chained settings (delay, ease, loops, relative,
-// update mode, speed base, from, callbacks, sequence building).
+// update mode, speed base, from, callbacks, target, sequence building).
 using System;
 using System.Linq;
 using System.Text;
@@ -26,6 +26,7 @@ namespace DG.Tweening
         public static T SetSpeedBased<T>(this T t) where T : Tween { t.speedBased = true; return t; }
         public static T SetSpeedBased<T>(this T t, bool isSpeedBased) where T : Tween { t.speedBased = isSpeedBased; return t; }
         public static T SetAutoKill<T>(this T t) where T : Tween { t.autoKill = true; return t; }
+        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }
 
