@@ -127,6 +127,7 @@ public class DataProp
         if (respond.error != null)
         {
             Debug.Log("Err:" + respond.error);
+            ViewMsg.Open("网络连接失败，请稍后再试", "提示");
         }
         else 
         {

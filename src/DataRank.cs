@@ -75,7 +75,7 @@ public class DataRank{
 			}
 			else
 			{
-				isRankersUpdate = 0;
+				isRankersUpdate = day == DayOfWeek.Friday ? 1 : 0;
 				string dataStr = DataHelper.LoadString("localRankers",string.Empty);
 				if (!string.IsNullOrEmpty(dataStr)) 
 				{
@@ -158,6 +158,7 @@ public class DataRank{
 
 				total++;
 			}
+			Array.Resize(ref pvpRankerData, total);
 
 			Debug.LogError("USER_ID="+DataHelper.LoadInt("USER_ID", 0));
 			if(pvpRankerMe == null && DataHelper.LoadInt("USER_ID", 0) != 0){

@@ -255,7 +255,7 @@ public class TallaRenUnityScript : MonoBehaviour
         score.b = loses;
         score.c = draw;
         score.extend_num = 1;
-        score.status = 0;
+        score.status = 2;
         score.ext0 = highScore;
         Debug.LogError("Commit score... " + score.userID + " a=" +score.a + " b=" + score.b+ " c=" + score.c + " Score=" + score.ext0);
         TallaRen.TallaRenEngine.getInstance().gameOver(score);

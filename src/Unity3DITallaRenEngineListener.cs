@@ -234,15 +234,15 @@ public class Unity3DITallaRenEngineListener : ITallaRenEngineListener
     }
 
     /// <summary>
-    /// Cuts userName and avatar at the first NUL character, so "bob\0\0" becomes "bob"; a NUL at
-    /// index 0 is left in place because the test is &gt; 0.
+    /// Cuts userName and avatar at the first NUL character, so "bob\0\0" becomes "bob" and "\0\0"
+    /// becomes ""; a missing (null) name or avatar stays null.
     /// </summary>
     public TallaRenUser TrimRight(TallaRenUser user)
     {
         TallaRenUser newUser=user; 
-           if (user.userName.IndexOf('\0')>0)
+           if (user.userName?.IndexOf('\0')>=0)
                 newUser.userName = user.userName.Substring(0,user.userName.IndexOf('\0'));
-            if (user.avatar.IndexOf('\0') > 0)
+            if (user.avatar?.IndexOf('\0') >= 0)
                 newUser.avatar = user.avatar.Substring(0, user.avatar.IndexOf('\0'));
         return newUser;
     }

@@ -118,4 +118,36 @@ public class RuleTests
         Engine.Run(0.2f);
         Assert.True(loaded);
     }
+
+    [Fact]
+    public void MatchSdkUserInfoComesUnpaddedAndACommittedResultCountsAsFinished()
+    {
+        GameObject go = new GameObject("TallaRen");
+        go.AddComponent<TallaRenUnityScript>();
+        Engine.Run(0.1f);
+        TallaRen.ITallaRenEngineListener heard = System.Reflection.DispatchProxy.Create<TallaRen.ITallaRenEngineListener, Heard>();
+        TallaRen.TallaRenEngine.getInstance().addTallaRenEngineListener(heard);
+        TallaRenUnityScript.getInstance().EnterLobby();
+        Engine.Run(1);
+        TallaRenUnityScript.getInstance().overGame(1, 0, 0, 500);
+        Engine.Run(0.2f);
+        TallaRen.TallaRenEngine.getInstance().removeTallaRenEngineListener(heard);
+        TallaRenUnityScript.getInstance().exitLobby();
+        UnityEngine.Object.Destroy(go);
+        TallaRen.TallaRenUser user = (TallaRen.TallaRenUser)Heard.Calls["onGetUserInfo"][1];
+        Assert.Equal(("local-token", "Player", "avatar0", "0"), (user.token, user.userName, user.avatar, user.other));
+        Assert.Equal(2, ((TallaRen.TallaRenScore[])Heard.Calls["onGameOver"][0])[0].status);
+    }
+}
+
+/// <summary>A match listener that keeps the last arguments of each callback.</summary>
+public class Heard : System.Reflection.DispatchProxy
+{
+    public static readonly System.Collections.Generic.Dictionary<string, object[]> Calls = new System.Collections.Generic.Dictionary<string, object[]>();
+
+    protected override object Invoke(System.Reflection.MethodInfo method, object[] args)
+    {
+        Calls[method.Name] = args;
+        return null;
+    }
 }

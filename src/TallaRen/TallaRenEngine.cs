@@ -166,7 +166,6 @@ namespace TallaRen
                 UnityEngine.Debug.LogError(
                     "com.tallaren.unity.TallaRenActivity was not be found");
             }
-            mState |= 1;
             _listener.onGetUserInfo = new TallaRenEngineNativeListener.S_UMatcsVSListener_onGetUserInfo(this.onGetUserInfo);
             _listener.onLogin = new TallaRenEngineNativeListener.S_UMatcsVSListener_onLogin(this.onLogin);
             _listener.onRoomIn = new TallaRenEngineNativeListener.S_UMatcsVSListener_onRoomIn(this.onRoomIn);
@@ -194,6 +193,10 @@ namespace TallaRen
             _listener.onOrderStatus = new TallaRenEngineNativeListener.S_UMatcsVSListener_onOrderStatus(this.onOrderStatus);
             _listener.onGotFieldInfo = new TallaRenEngineNativeListener.S_UMatcsVSListener_onGotFieldInfo(this.onGotFieldInfo);
             int res = NativeInit(ref _listener, config.getMode());
+            if (res != 0)
+            {
+                mState |= STATE_INITED;
+            }
             return Convert.ToBoolean(res);
         }
 
@@ -339,6 +342,8 @@ namespace TallaRen
             vssco.ext5 = pScore.ext5;
             vssco.ext6 = pScore.ext6;
             vssco.ext7 = pScore.ext7;
+            vssco.ext8 = pScore.ext8;
+            vssco.ext9 = pScore.ext9;
             NativegameOver(ref vssco);
         }
 
@@ -448,20 +453,20 @@ namespace TallaRen
                                 }
                             }
                         }
-                        user.token = System.Text.Encoding.UTF8.GetString(usr.strToken.buf, 0, shortString ? Math.Min(32, usr.strToken.buf.Length) : tokenLen);
+                        user.token = System.Text.Encoding.UTF8.GetString(usr.strToken.buf, 0, shortString ? Math.Min(32, tokenLen) : tokenLen);
                     }
                     if (usr.strAvatar.len > 0)
                     {
-                        user.avatar = System.Text.Encoding.UTF8.GetString(usr.strAvatar.buf);
+                        user.avatar = System.Text.Encoding.UTF8.GetString(BufToBytes(usr.strAvatar));
                     }
                     //填写第三方登录获取 nick name value
                     if (usr.strNickName.len > 0)
                     {
-                        user.userName = System.Text.Encoding.UTF8.GetString(usr.strNickName.buf);
+                        user.userName = System.Text.Encoding.UTF8.GetString(BufToBytes(usr.strNickName));
                     }
                     if (usr.strOther.len > 0)
                     {
-                        user.other = System.Text.Encoding.UTF8.GetString(usr.strOther.buf);
+                        user.other = System.Text.Encoding.UTF8.GetString(BufToBytes(usr.strOther));
                     }
                     lister.onGetUserInfo(returnCode, user);
                 }

@@ -275,7 +275,7 @@ EXPORT void NativeGetUserInfo(int type)
     u->userId = g_player;
     set_str(&u->token, "local-token");
     set_str(&u->nick, "Player");
-    set_str(&u->avatar, "avatar0");   /* both must be non-empty: TrimRight reads them */
+    set_str(&u->avatar, "avatar0");
     set_str(&u->other, "0");
     push(EV_USERINFO, 0, u);
 }
