@@ -56,7 +56,7 @@ public class BossGB : Monster
         {
             CallOoze();
             CallMonster();
-            ViewWidget.UpdateBossBar((float)hp / (float)maxHP, self.position.x);
+            ViewWidget.UpdateBossBar((float)hp / maxHP, self.position.x);
         }
     }
 

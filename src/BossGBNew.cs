@@ -84,7 +84,7 @@ public class BossGBNew : Monster
                 }           
             }
             CallMonster();
-            ViewWidget.UpdateBossBar((float)hp / (float)maxHP, self.position.x);
+            ViewWidget.UpdateBossBar((float)hp / maxHP, self.position.x);
         }
 
         if (isLazerEmitting && Physics.Raycast(new Vector3(self.position.x, 0.6f, self.position.z), new Vector3(0, 0, -1), out hit, 30))

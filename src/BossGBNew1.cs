@@ -50,7 +50,7 @@ public class BossGBNew1 : Monster
         {
             CallLazer();
             CallMonster();
-            ViewWidget.UpdateBossBar((float)hp / (float)maxHP, self.position.x);
+            ViewWidget.UpdateBossBar((float)hp / maxHP, self.position.x);
         }
     }
 

@@ -88,7 +88,7 @@ public class GuideController : GameController
         if (heroPosZ > prePosZ)
         {
             prePosZ = heroPosZ;
-            ViewGame.UpdateRunBar(posZ / (float)mapLength);
+            ViewGame.UpdateRunBar(posZ / mapLength);
             ScoreAdd(GameAttribute.disScoreRate);
             if (posZ > mapLength)
             {

@@ -123,7 +123,7 @@ public class PVPController : GameController
         {
             prePosZ = heroPosZ;
             ScoreAdd(1);
-            ViewGame.UpdateRunBar(posZ / (float)mapLength);
+            ViewGame.UpdateRunBar(posZ / mapLength);
             if (posZ > mapLength)
             {
                 End();

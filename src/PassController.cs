@@ -163,7 +163,7 @@ public class PassController : GameController
         {
             
             prePosZ = heroPosZ;
-            ViewGame.UpdateRunBar(posZ / (float)mapLength);
+            ViewGame.UpdateRunBar(posZ / mapLength);
 
             //result
             if (posZ > mapLength)

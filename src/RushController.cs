@@ -131,7 +131,7 @@ public class RushController : GameController
         if (heroPosZ > prePosZ)
         {
             prePosZ = heroPosZ;
-            ViewGame.UpdateRunBar(posZ / (float)mapLength);
+            ViewGame.UpdateRunBar(posZ / mapLength);
 
             if (posZ > mapLength)
             {
