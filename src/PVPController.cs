@@ -66,7 +66,7 @@ public class PVPController : GameController
     {
         // The shadow uses the model chosen in the match view and is a separate hero object from
         // the player's.
-        GameObject heroObj = GameObject.Instantiate(Resources.Load<GameObject>("Hero/Model/Model_" + ViewPVPMatch.heroId)) as GameObject;
+        GameObject heroObj = GameObject.Instantiate(Resources.Load<GameObject>("Hero/Model/Model_" + ViewPVPMatch.heroId));
         heroObj.layer = 10;
         heroObj.name = "Model_Shadow";
 

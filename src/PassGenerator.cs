@@ -240,7 +240,7 @@ public class PassGenerator
         int to = Mathf.Min((curObsIndex + obsFragmentNum), obsList.Count);
         for (int i = curObsIndex; i < to; i++)
         {
-            Obs obsm = (Obs)obsList[i];
+            Obs obsm = obsList[i];
             GameObject obsObj = ObjectPool.GetObsObj(obsm.name);
 
             // Obstacle Z values are absolute and get no offset, so spawn order follows list order
