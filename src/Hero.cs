@@ -229,7 +229,7 @@ public class Hero : MonoBehaviour
 
     void MonsterHurt(Monster monster, int value)
     {
-        bool die = monster.Hurt(value);
+        monster.Hurt(value);
     }
 
     void MPUpdate()

@@ -98,7 +98,7 @@ public class RushMonster : ColliderUnit
         {
             tweener.Kill();
         }
-        int addScore = GameAttribute.curController.KillCountAdd();
+        GameAttribute.curController.KillCountAdd();
         Effect.Play("Sugar_Exo", self.position + new Vector3(0, 0.5f, 7));
         gameObject.SetActive(false);        
     }
