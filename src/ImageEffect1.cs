@@ -30,7 +30,7 @@ public class ImageEffect1 : MonoBehaviour
         root = transform;
         string copyName = root.gameObject.name + "_copy";
         //如果复制对象不存在则生成复制的对象
-        if (!(bool)transform.parent.Find(copyName))
+        if (!transform.parent.Find(copyName))
         {
             var go = Instantiate(transform.gameObject);
             copy = go.transform;

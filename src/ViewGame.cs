@@ -93,7 +93,7 @@ public class ViewGame {
 
         coinIcon = topRight.Find("coin/icon");
         coinPos = Camera.main.WorldToScreenPoint(coinIcon.position);
-        coinPos = new Vector3(720 * ((float)coinPos.x / Screen.width) * ViewWidget.scaleRatex, 1280 *((float)coinPos.y / Screen.height), 0);
+        coinPos = new Vector3(720 * (coinPos.x / Screen.width) * ViewWidget.scaleRatex, 1280 *(coinPos.y / Screen.height), 0);
     
         goal = topRight.Find("goal");
 
