@@ -259,26 +259,26 @@ public class ViewGame {
     {
         skillIcon.sprite = GameRes.GetIcon(400 + HeroAgent.ID);
         skillCool.fillAmount = 0;
-        Text sellText = skillIcon.transform.Find("label").GetComponent<Text>();
+        Text skillText = skillIcon.transform.Find("label").GetComponent<Text>();
         switch (HeroAgent.ID)
         {
             case 0:
-                sellText.text = "消灭奖励";
+                skillText.text = "消灭奖励";
                 break;
             case 1:
-                sellText.text = "二段跳";
+                skillText.text = "二段跳";
                 break;
             case 2:
-                sellText.text = "护盾";
+                skillText.text = "护盾";
                 break;
             case 3:
-                sellText.text = "金币加成";
+                skillText.text = "金币加成";
                 break;
             case 4:
-                sellText.text = "金币加成";
+                skillText.text = "金币加成";
                 break;
             default:
-                sellText.text = "消灭奖励";
+                skillText.text = "消灭奖励";
                 break;
         }
     }
@@ -289,16 +289,16 @@ public class ViewGame {
         {
             int id = powerUps[i];
             PowerUp info = DataPowerUp.GetPowerUp(id);
-            int an = info.num;
-            Transform an_bt = left.GetChild(i);
-            an_bt.Find("value").GetComponent<Text>().text = an.ToString();
-            if (an <= 0)
+            int num = info.num;
+            Transform btn = left.GetChild(i);
+            btn.Find("value").GetComponent<Text>().text = num.ToString();
+            if (num <= 0)
             {
-                an_bt.Find("price").gameObject.SetActive(NetTimeUtil.doubleBlack);
+                btn.Find("price").gameObject.SetActive(NetTimeUtil.doubleBlack);
             }
             else
             {
-                an_bt.Find("price").gameObject.SetActive(false);
+                btn.Find("price").gameObject.SetActive(false);
             }
         }
     }
