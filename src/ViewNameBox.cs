@@ -108,7 +108,7 @@ public class ViewNameBox
         // replaces, which is why the lazy guard in CheckNickName matters.
         name_box.Find("btn_sieve").GetComponent<Button>().onClick.AddListener(RandomName);
         // The btn_confirm button triggers validation and saving. This is the only path in the
-        // shown code that can close the panel.
+        // class that can close the panel.
         name_box.Find("btn_confirm").GetComponent<Button>().onClick.AddListener(SetNickName);
     }
 	/// <summary>
