@@ -44,7 +44,7 @@ namespace TallaRen
         private static extern void NativeexitLobby();
 
         [DllImport("MatchSDK")]
-        private static extern int NativeisInThisState(int sTATE_INITED);
+        private static extern int NativeisInThisState(int state);
 
         [DllImport("MatchSDK")]
         private static extern void NativeGetUserInfo(int type);
@@ -207,7 +207,7 @@ namespace TallaRen
                 this.onErr(U3D_ERR_LOGINING);
                 return;
             }
-            mState |= 2;
+            mState |= STATE_LOGINED;
             NativeenterLobby(pDevelopID, pUserID, pGameID, pGameVersion);
         }
 
