@@ -172,12 +172,12 @@ public class Unity3DITallaRenEngineListener : ITallaRenEngineListener
 			{ 
 				// The ready flag on the Unity side is set at the same moment gameReady is
 				// requested, without waiting for any reply.
-				if (state.state == 0)
+				if (state.state == TallaRenEngine.ROOM_USER_STATE_NONE)
 				{
 					TallaRenEngine.getInstance().gameReady();
 					TallaRenUnityScript.s_I_Am_Ready = true;
 				}
-				if (state.state == 1 && state.userID == roomMasterID)
+				if (state.state == TallaRenEngine.ROOM_USER_STATE_READY && state.userID == roomMasterID)
 				{
 					if (isOtherReady(pTallaRenRoomUserStates))
 				    {
@@ -209,7 +209,7 @@ public class Unity3DITallaRenEngineListener : ITallaRenEngineListener
 		}
 		foreach (TallaRenRoomUserState state in pTallaRenRoomUserStates)
 		{
-			if (state.state != 1)
+			if (state.state != TallaRenEngine.ROOM_USER_STATE_READY)
 			{
 				return false;
 			}
