@@ -128,7 +128,7 @@ public class DataMayDay{
         Prop[] props = new Prop[2];
         props[0] = new Prop(id1, string.Empty, num1);
         props[1] = new Prop(id2, string.Empty, num2);
-        ViewAward.Open("成功获得", props, (UnityAction)null);
+        ViewAward.Open("成功获得", props, null);
         DataProp.GetAeward(props[0]);
         DataProp.GetAeward(props[1]);
         Save();

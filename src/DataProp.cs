@@ -166,6 +166,6 @@ public class DataProp
                 GetHero(id);
             }
         }
-        ViewAward.Open("成功获得", props, (UnityEngine.Events.UnityAction)null);
+        ViewAward.Open("成功获得", props, null);
     }
 }

@@ -281,7 +281,7 @@ public class TallaRenUnityScript : MonoBehaviour
         TallaRen.TallaRenEngine eg = TallaRen.TallaRenEngine.getInstance();
         mUnity3DITallaRenEngineListener = new Unity3DITallaRenEngineListener(new Unity3DITallaRenEngineListener.MessageSender(impMessageDel));
         eg.addTallaRenEngineListener(mUnity3DITallaRenEngineListener);
-        eg.init((TallaRen.Application)null, TallaRen.TallaRenEngineConfigBuilder.getDefault().setMode(mDebugMode));
+        eg.init(null, TallaRen.TallaRenEngineConfigBuilder.getDefault().setMode(mDebugMode));
     }
     public void impMessageDel(string s)
     {
