@@ -183,10 +183,9 @@ public class TallaRenUnityScript : MonoBehaviour
     public static volatile bool s_I_Am_Ready = false;
     public void ResetState()
     {
-        int i = 0;
-        coin = i;
-        killcount = i;
-        score = i;
+        coin = 0;
+        killcount = 0;
+        score = 0;
         isRivalDie = false;
         s_iUserID = 0;
         s_bGotUserInfo = false;
