@@ -183,10 +183,9 @@ public class TallaRenUnityScript : MonoBehaviour
     public static volatile bool s_I_Am_Ready = false;
     public void ResetState()
     {
-        int i = 0;
-        coin = i;
-        killcount = i;
-        score = i;
+        coin = 0;
+        killcount = 0;
+        score = 0;
         isRivalDie = false;
         s_iUserID = 0;
         s_bGotUserInfo = false;
@@ -281,7 +280,7 @@ public class TallaRenUnityScript : MonoBehaviour
         TallaRen.TallaRenEngine eg = TallaRen.TallaRenEngine.getInstance();
         mUnity3DITallaRenEngineListener = new Unity3DITallaRenEngineListener(new Unity3DITallaRenEngineListener.MessageSender(impMessageDel));
         eg.addTallaRenEngineListener(mUnity3DITallaRenEngineListener);
-        eg.init((TallaRen.Application)null, TallaRen.TallaRenEngineConfigBuilder.getDefault().setMode(mDebugMode));
+        eg.init(null, TallaRen.TallaRenEngineConfigBuilder.getDefault().setMode(mDebugMode));
     }
     public void impMessageDel(string s)
     {
